@@ -33,22 +33,22 @@ public class CoinItem
         switch (CoinItems.ID)
         {
             case 1:
-                SDKControl.Instance.Purchase("drarotia000077", 6, 1, GlobalConfig.GetProtoCoinById(1).Num);
+                SDKControl.Instance.Purchase(Def.Lajiao.Index1, 6, 1, GlobalConfig.GetProtoCoinById(1).Num);
                 break;
             case 2:
-                SDKControl.Instance.Purchase("drarotia000078", 12, 1, GlobalConfig.GetProtoCoinById(2).Num);
+                SDKControl.Instance.Purchase(Def.Lajiao.Index2, 12, 1, GlobalConfig.GetProtoCoinById(2).Num);
                 break;
             case 3:
-                SDKControl.Instance.Purchase("drarotia000079",30,1, GlobalConfig.GetProtoCoinById(3).Num);
+                SDKControl.Instance.Purchase(Def.Lajiao.Index3,30,1, GlobalConfig.GetProtoCoinById(3).Num);
                 break;
             case 4:
-                SDKControl.Instance.Purchase("drarotia000080", 50, 1, GlobalConfig.GetProtoCoinById(4).Num);
+                SDKControl.Instance.Purchase(Def.Lajiao.Index4, 50, 1, GlobalConfig.GetProtoCoinById(4).Num);
                 break;
             case 5:
-                SDKControl.Instance.Purchase("drarotia000081", 68, 1, GlobalConfig.GetProtoCoinById(5).Num);
+                SDKControl.Instance.Purchase(Def.Lajiao.Index5, 68, 1, GlobalConfig.GetProtoCoinById(5).Num);
                 break;
             case 6:
-                SDKControl.Instance.Purchase("drarotia000082", 128, 1, GlobalConfig.GetProtoCoinById(6).Num);
+                SDKControl.Instance.Purchase(Def.Lajiao.Index6, 128, 1, GlobalConfig.GetProtoCoinById(6).Num);
                 break;
         }
     }

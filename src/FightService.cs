@@ -537,7 +537,7 @@ public class FightService
                 {
                     // Bit 4 of FortificationEffectMark marks an enemy as slowed. It makes each
                     // enemy get one MoveSlow and one matching MoveQuick.
-                    if (!Utility.CompareBinary(enemys[i].FortificationEffectMark, 4f))
+                    if (!Utility.CompareBinary(enemys[i].FortificationEffectMark, 4))
                     {
                         // The same argument rule is used for MoveQuick below, so each speed-up
                         // matches its slow.
@@ -550,7 +550,7 @@ public class FightService
                     }
                 }
                 else
-                    if (Utility.CompareBinary(enemys[i].FortificationEffectMark, 4f))
+                    if (Utility.CompareBinary(enemys[i].FortificationEffectMark, 4))
                     {
                         // An enemy that leaves the area or stops meeting the condition is sped
                         // back up and unmarked.
@@ -568,7 +568,7 @@ public class FightService
         // When the trap ends, every enemy still marked is restored, so none stays slowed.
         for (int i = 0; i < enemys.Count; i++)
         {
-            if (Utility.CompareBinary(enemys[i].FortificationEffectMark, 4f))
+            if (Utility.CompareBinary(enemys[i].FortificationEffectMark, 4))
             {
                 if (fortification.FortificationInfo.MoveSpeed <= 0.0001f)
                     enemys[i].MoveQuick(-1f);
@@ -631,7 +631,7 @@ public class FightService
 
         switch (type)
         {
-            case GameDef.SkillType.AttackFullScreen:
+            case GameDef.SkillType.FullScreenEnemy:
                 new Task(AttackFullScreen(skillDefine.AttackPower), Task.Type.Local, true);
                 break;
             default:

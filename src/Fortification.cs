@@ -102,7 +102,7 @@ public class Fortification  {
         //播放爆炸效果
         GameObject BuildEffect = GameObjectPool.Instance.GetGameObject(
                      Resources.Load<GameObject>("Effects/" + FortificationInfo.DestroyEffectsName),
-                                        FortificationGameobject.transform.position);
+                                        FortificationGameobject.transform.position, Quaternion.identity);
 
         Fight.Instance.SetParent(BuildEffect, Fight.GameObjectType.Effect);
 

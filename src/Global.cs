@@ -19,14 +19,14 @@ public class Global : MonoBehaviour {
         LeftTop
     }
 
-    private Text EscapeText_;
+    private UnityEngine.UI.Text EscapeText_;
     private Color EscapeTextStartColor_;
     private Color EscapeTextEndColor_;
     private float EscapeStartTime_ = 0;
     private bool CanLeave_ = false;
 
     private UILocalizer BottomShowLocalizer_;
-    private Text BottomShowText_;
+    private UnityEngine.UI.Text BottomShowText_;
     private Color BottomShowStartColor_;
     private Color BottomShowEndColor_;
     private float BottomShowStartTime_ = 0;
@@ -49,7 +49,7 @@ public class Global : MonoBehaviour {
         ShopPanelWeapon
     }
 
-    private Text SpendCoin_;
+    private UnityEngine.UI.Text SpendCoin_;
     private Button SureBuy_;
     private Button CancelBuy_;
     private Button MaskBtn_;
@@ -76,14 +76,14 @@ public class Global : MonoBehaviour {
         //====================================================
         GlobalCanvas_ = transform.Find("Canvas").gameObject;
 
-        EscapeText_ = GlobalCanvas_.transform.Find("EscapeText").GetComponent<Text>();
+        EscapeText_ = GlobalCanvas_.transform.Find("EscapeText").GetComponent<UnityEngine.UI.Text>();
         EscapeTextStartColor_ = EscapeText_.color;
         EscapeTextEndColor_ = EscapeText_.color;
         EscapeTextEndColor_.a = 0;
         EscapeStartTime_ = 0;
 
         BottomShowLocalizer_ = GlobalCanvas_.transform.Find("BottomShow").GetComponent<UILocalizer>();
-        BottomShowText_ = GlobalCanvas_.transform.Find("BottomShow").GetComponent<Text>();
+        BottomShowText_ = GlobalCanvas_.transform.Find("BottomShow").GetComponent<UnityEngine.UI.Text>();
         BottomShowStartColor_ = BottomShowText_.color;
         BottomShowEndColor_ = BottomShowText_.color;
         BottomShowEndColor_.a = 0;
@@ -101,7 +101,7 @@ public class Global : MonoBehaviour {
         CancelBuy_.onClick.AddListener(CancelBuy);
         MaskBtn_ = transform.Find("Canvas/BuyPanel/Mask").GetComponent<Button>();
         MaskBtn_.onClick.AddListener(CancelBuy);
-        SpendCoin_ = transform.Find("Canvas/BuyPanel/Parent/Price/Price").GetComponent<Text>();
+        SpendCoin_ = transform.Find("Canvas/BuyPanel/Parent/Price/Price").GetComponent<UnityEngine.UI.Text>();
         BuyPanel_.SetActive(false);
 
         CoinPanel_ = new ShopPanel(transform.Find("Canvas/ShopPanel"));
@@ -115,14 +115,14 @@ public class Global : MonoBehaviour {
 
         Energy = transform.Find("Canvas/GameTimes").gameObject;
         Energy.SetActive(false);
-        RemainTimes_ = Energy.transform.Find("RemainTimes_").GetComponent<Text>();
-        RecoverTimes_ = Energy.transform.Find("CountDown").GetComponent<Text>();
+        RemainTimes_ = Energy.transform.Find("RemainTimes_").GetComponent<UnityEngine.UI.Text>();
+        RecoverTimes_ = Energy.transform.Find("CountDown").GetComponent<UnityEngine.UI.Text>();
         BuyEnergy = Energy.transform.Find("AddEnergy").gameObject;
         BuyEnergy.transform.AddButtonListener(() => { BuyEnergyBtnClick(); });
         UnLimited_ = Energy.transform.Find("UnLimit").gameObject;
 
         AllMoney_ = transform.Find("Canvas/Allmoney").gameObject;
-        AllMoneyText_ = transform.Find("Canvas/Allmoney/Text").GetComponent<Text>();
+        AllMoneyText_ = transform.Find("Canvas/Allmoney/Text").GetComponent<UnityEngine.UI.Text>();
 
         FirstBuy = new FirstBuyPanel(transform.Find("Canvas/FirstBuy"));
 
@@ -351,6 +351,7 @@ public class Global : MonoBehaviour {
     }
 
     public void GoToShop() {
+        CoinPanel_.ShowCoinPanel();
     }
 
     private void CancelBuy() {
@@ -359,8 +360,8 @@ public class Global : MonoBehaviour {
     }
 
     private GameObject Energy;
-    private Text RemainTimes_;
-    private Text RecoverTimes_;
+    private UnityEngine.UI.Text RemainTimes_;
+    private UnityEngine.UI.Text RecoverTimes_;
     private GameObject BuyEnergy;
     private Task Task_;
 
@@ -443,7 +444,7 @@ public class Global : MonoBehaviour {
     }
 
     private GameObject AllMoney_;
-    private Text AllMoneyText_;
+    private UnityEngine.UI.Text AllMoneyText_;
 
     public void ShowAllmoney() {
         if (AllMoney_.activeSelf) {
@@ -539,5 +540,15 @@ public class Global : MonoBehaviour {
     {
         Start,//开始界面体力
         Ready//准备界面体力
+    }
+
+    /// <summary>
+    /// 引导文字的本地化id
+    /// </summary>
+    public enum Text
+    {
+        BuyItemGuideTipOne = 10,
+        ChangeWeaponGuideTipOne = 11,
+        FortificationDetailsGuideTipTwo = 12
     }
 }

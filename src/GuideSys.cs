@@ -101,7 +101,8 @@ public class GuideSys
         UseItem,            //使用道具
         PriorityAttack,     //抢先攻击
         ChangeWeapon,       //换武器界面
-        FortificationDetails //工事详细界面
+        FortificationDetails, //工事详细界面
+        BuyFortification    //购买工事
     }
 
     private static GuideSys Instance_;

@@ -3,7 +3,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using GameDef;
-using GuideSys;
+using static GuideSys;
 using ArchiveDef;
 
 /// <summary>

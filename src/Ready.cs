@@ -262,7 +262,7 @@ public class Ready : MonoBehaviour
         // Unlike the other fortification buttons, this one is not blocked by the fortification
         // guide. At that guide's Click step it hides the prompt, advances the guide and still
         // opens the popup.
-        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.FortificationDetails&& GuideSys.Instance.Step==(int)FortificationDetailsGuide.Click)
+        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.FortificationDetails&& GuideSys.Instance.Step==(int)GuideSys.FortificationDetails.Click)
         {
             Global.Instance.HintGuideHand();
             Global.Instance.HintGuideText(false);
@@ -459,7 +459,7 @@ public class Ready : MonoBehaviour
         {
             return;
         }
-        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.ChangeWeapon&&GuideSys.Instance.Step==(int)ChangeWeaponGuide.Click)
+        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.ChangeWeapon&&GuideSys.Instance.Step==(int)GuideSys.ChangeWeapon.ClickWeapon)
         {
             Global.Instance.HintGuideHand();
             Global.Instance.HintGuideText(false);

@@ -52,7 +52,7 @@ public class ShopPanel {
     private void CloseCoinPanel() {
         CoinPanel_.SetActive( false );
         CoinParent_.gameObject.SetActive( false );
-        if ( Global.Instance.Type_ == Global.MainType.MAINLEVEL ) {
+        if ( StartSceneUI.Instance != null ) {
             Global.Instance.HideAllMoney();
         }
         // Closing the coin panel also closes the VIP panel.

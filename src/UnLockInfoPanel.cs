@@ -97,10 +97,9 @@ using GameDef;
             // only the last match.
             if (this.UnlockFortificationAtEnd(Level_))
             {
-                // Guard on FortificationInfo keyed by the level, while the display below reads
-                // FortificationKey_, the key the unlock check found; the reward is already granted
-                // before this return.
-                if (!FortificationInfo.ContainsKey(Level_))
+                // Guard on FortificationKey_, the key the unlock check found; the reward is already
+                // granted before this return.
+                if (!FortificationInfo.ContainsKey(FortificationKey_))
                 {
                     return;
                 }
@@ -112,7 +111,7 @@ using GameDef;
                 WeaponGo_.SetActive(false);
                 // The background sprite follows the fortification type; a type not listed keeps
                 // whatever sprite was set before.
-                switch (FortificationInfo[Level_].Type)
+                switch (FortificationInfo[FortificationKey_].Type)
                 {
                     case FortificationType.Building:
                         FortificationBg_.sprite = SpriteManager.Instance.GetSprite("card_green_di");
