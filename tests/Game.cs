@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -31,17 +33,42 @@ static class Game
         Time.timeScale = 1;
         ArchiveManager.Instance.InitDefaultArchive();
         PlayerSys.Instance.LoadArchieve();
+        AudioControl.Instance.IsPlayMusic = true;
+        LocalizationManager.Instance.CurLanguage = SystemLanguage.English;
         GuideSys.Instance.GuideTypeInst = GuideSys.GuideType.None;
         GuideSys.Instance.Step = 0;
         SceneControl.ChangeScene(SceneControl.SceneStatus.Start);
-        GameHost.Wait(0.2f);
+        Wait(0.2f);
     }
 
+    /// <summary>A fresh player who has cleared maxLevel levels and done the given guides, on the Ready screen of level.</summary>
+    public static void Ready(int level, int maxLevel, params GuideSys.GuideType[] doneGuides)
+    {
+        Fresh();
+        PlayerSys.Instance.SetMaxLevel(maxLevel);
+        foreach (GuideSys.GuideType guide in doneGuides) PlayerSys.Instance.CompleteGuide(guide);
+        FightService.Instance.StartFightReady(level);
+        Wait(0.2f);
+    }
+
+    /// <summary>Every guide done, so no tutorial steps in.</summary>
+    public static GuideSys.GuideType[] AllGuides =>
+        Enum.GetValues(typeof(GuideSys.GuideType)).Cast<GuideSys.GuideType>().Where(g => g != GuideSys.GuideType.None).ToArray();
+
     public static string SaveFile => Path.Combine(SaveFolder, Application.productName + ".sav");
+
+    public static void Wait(float seconds) => GameHost.Wait(seconds);
 
     public static void Click(string path)
     {
         string error = GameHost.Click(path);
         Assert.True(error == null, error);
     }
+
+    public static GameObject At(string path) => GameHost.At(path);
+
+    /// <summary>True when the object at path is shown (active in hierarchy).</summary>
+    public static bool Shown(string path) => At(path)?.activeInHierarchy == true;
+
+    public static string Text(string path) => At(path).GetComponent<Text>().text;
 }
