@@ -70,5 +70,6 @@ static class Game
     /// <summary>True when the object at path is shown (active in hierarchy).</summary>
     public static bool Shown(string path) => At(path)?.activeInHierarchy == true;
 
-    public static string Text(string path) => At(path).GetComponent<Text>().text;
+    /// <summary>The text shown at path (read without adding a component).</summary>
+    public static string Text(string path) => At(path)?.components_.OfType<Text>().FirstOrDefault()?.text;
 }
