@@ -31,12 +31,19 @@ static class Game
     {
         Boot();
         Time.timeScale = 1;
+        // Leaves the last test's scene first, so a result screen's start-up pays nothing into the new record.
+        SceneControl.ChangeScene(SceneControl.SceneStatus.Start);
+        Wait(0.2f);
         ArchiveManager.Instance.InitDefaultArchive();
         PlayerSys.Instance.LoadArchieve();
         AudioControl.Instance.IsPlayMusic = true;
         LocalizationManager.Instance.CurLanguage = SystemLanguage.English;
         GuideSys.Instance.GuideTypeInst = GuideSys.GuideType.None;
         GuideSys.Instance.Step = 0;
+        Global.Instance.HintGuideHand();
+        Global.Instance.HintGuideText();
+        UnityEngine.Random.InitState(1);
+        Engine.Errors.Clear();
         SceneControl.ChangeScene(SceneControl.SceneStatus.Start);
         Wait(0.2f);
     }

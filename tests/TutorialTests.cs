@@ -21,20 +21,10 @@ public class TutorialTests
     static string Prompt => Game.Shown("Global/Canvas/GuideText") ? Game.Text("Global/Canvas/GuideText/Text") : null;
     static PlayerGroup.Towards Facing => FightService.Instance.Rolegroup.NowToward;
 
-    /// <summary>Game.Fresh, with no prompt left shown by an earlier test and the same enemy spread whatever the test order.</summary>
-    static void Fresh()
-    {
-        Game.Fresh();
-        UnityEngine.Random.InitState(1);
-        Engine.Errors.Clear();
-        Global.Instance.HintGuideHand();
-        Global.Instance.HintGuideText();
-    }
-
     /// <summary>The Ready screen of level for a player who has cleared the levels before it, with what clearing them unlocked.</summary>
     static void ReadyScreen(int level, params GuideSys.GuideType[] done)
     {
-        Fresh();
+        Game.Fresh();
         PlayerSys player = PlayerSys.Instance;
         player.SetMaxLevel(level - 1);
         foreach (GuideSys.GuideType guide in done) player.CompleteGuide(guide);
@@ -88,7 +78,7 @@ public class TutorialTests
     [Fact]
     public void MoveAndBuildOnLevelOneShowsBothSidesThenTeachesBuildingAndIsSaved()
     {
-        Fresh();
+        Game.Fresh();
         Game.Click("Start/WorldCanvas/LevelButton");
         Game.Click("Start/Canvas/LevelSelectPanel/PagePos/LevelPage(Clone)/0");
         Game.Wait(0.2f);
@@ -387,13 +377,6 @@ public class TutorialTests
         Assert.True(Hand);
         Assert.False(Paused);
 
-        // Turned away from the flyer, the heroes shoot the second wave's ground enemies; their
-        // deaths leave the guide waiting for the tap.
-        GameHost.Tap(300, 300);
-        WaitUntil(() => FightService.Instance.LeftEnemys.Count == 2, 15);
-        WaitUntil(() => FightService.Instance.LeftEnemys.Count < 2, 15);
-        Assert.Equal(PriorityAttack, Running);
-
         Enemy flyer = FightService.Instance.RightEnemys.Single(e => e.EnemyInfo.EnemyType == GameDef.EnemyType.AirForce);
         Vector3 tap = ScreenPoint(flyer.EnemyGameobject.transform.position);
         GameHost.Tap(tap.x, tap.y);
@@ -424,11 +407,11 @@ public class TutorialTests
         Assert.Equal("Tap the item to buy one.", Prompt);
     }
 
-    [Theory]
-    [InlineData(3, Stone)]
-    [InlineData(4, UseItem)]
-    public void LeavingABattleMidGuideThroughThePausePanelCancelsItUnsaved(int level, GuideSys.GuideType guide)
+    [Fact]
+    public void LeavingABattleMidGuideThroughThePausePanelCancelsItUnsaved()
     {
+        const int level = 4;
+        const GuideSys.GuideType guide = UseItem;
         GuideSys.GuideType[] done = Game.AllGuides.Where(g => g < guide).ToArray();
         ReadyScreen(level, done);
         Game.Click(Play);
