@@ -40,8 +40,12 @@ static class Game
         LocalizationManager.Instance.CurLanguage = SystemLanguage.English;
         GuideSys.Instance.GuideTypeInst = GuideSys.GuideType.None;
         GuideSys.Instance.Step = 0;
+        // Global's panels outlive scenes: close what the last test left open.
         Global.Instance.HintGuideHand();
         Global.Instance.HintGuideText();
+        Global.Instance.VipPanel_.CloseVip();
+        Global.Instance.BuyPanel_.SetActive(false);
+        Global.Instance.SetEnergyActive(false);
         UnityEngine.Random.InitState(1);
         Engine.Errors.Clear();
         SceneControl.ChangeScene(SceneControl.SceneStatus.Start);
