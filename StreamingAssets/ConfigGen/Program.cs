@@ -217,13 +217,15 @@ static FortificationDefine Fortification(FortificationType type, int level) => t
     FortificationType.Building => new FortificationDefine { Name = "Wall", Icon = "Box", BuildSpeed = 2, DurationTime = 0,
         HP = 200 + 50 * (level - 1), SpendResourceNum = 50, UnlockLevelNum = 0, NameId = 101, Introduce = 102,
         DestroyEffectsName = "BoxBoom", FortificationImageName = $"box_{level}" },
-    FortificationType.Peg => new FortificationDefine { Name = "Spike", Icon = "Peg", BuildSpeed = 1, DurationTime = 10,
+    // Enemies that walk onto a trap strike it (Enemy.BeatBack); a high HP lets the spike trap and the
+    // seaweed last their DurationTime.
+    FortificationType.Peg => new FortificationDefine { Name = "Spike", Icon = "Peg", BuildSpeed = 1, DurationTime = 10, HP = 1000,
         AttackPower = 15 + 5 * (level - 1), AttackRange = 1, AttackFrequency = 1, SpendResourceNum = 40, UnlockLevelNum = 6,
         NameId = 103, Introduce = 104, DestroyEffectsName = "TrapBoom", FortificationImageName = $"peg_{level}" },
     FortificationType.Stone => new FortificationDefine { Name = "Stone", Icon = "Stone", BuildSpeed = 1, DurationTime = 8,
         HP = 30 + 10 * (level - 1), AttackRange = 1, AttackFrequency = 1, SpendResourceNum = 40, UnlockLevelNum = 2,
         NameId = 105, Introduce = 106, DestroyEffectsName = "TrapBoom", FortificationImageName = $"stone_{level}" },
-    FortificationType.Seaweed => new FortificationDefine { Name = "Seaweed", Icon = "Seaweed", BuildSpeed = 1, DurationTime = 10,
+    FortificationType.Seaweed => new FortificationDefine { Name = "Seaweed", Icon = "Seaweed", BuildSpeed = 1, DurationTime = 10, HP = 1000,
         AttackRange = 2, AttackFrequency = 1, MoveSpeed = 0.5f, SpendResourceNum = 30, UnlockLevelNum = 4,
         NameId = 107, Introduce = 108, DestroyEffectsName = "TrapBoom", FortificationImageName = $"seaweed_{level}" },
     _ => throw new ArgumentOutOfRangeException(nameof(type)),
