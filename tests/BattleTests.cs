@@ -36,23 +36,6 @@ public class BattleTests : IDisposable
     static void TapRightHalf() => GameHost.Tap(960, 360);
 
     /// <summary>Taps the screen where the world point shows.</summary>
-    static void TapOn(Vector3 world)
-    {
-        Camera cam = Camera.main;
-        float halfWidth = cam.orthographicSize * Screen.width / Screen.height;
-        GameHost.Tap(((world.x - cam.transform.position.x) / halfWidth + 1) / 2 * Screen.width,
-            ((world.y - cam.transform.position.y) / cam.orthographicSize + 1) / 2 * Screen.height);
-    }
-
-    static void WaitUntil(Func<bool> done, float maxSeconds)
-    {
-        for (float waited = 0; !done(); waited += GameHost.Step)
-        {
-            Assert.True(waited < maxSeconds, "timed out");
-            GameHost.Wait(GameHost.Step);
-        }
-    }
-
     /// <summary>The bottom dialog's text while it is freshly shown, else null.</summary>
     static string Dialog()
     {
@@ -82,7 +65,7 @@ public class BattleTests : IDisposable
         Assert.Equal(2, ActiveChildren("Fight/2D/Enemy/Army/Right"));
         Assert.Equal("2/2", Game.Text("Fight/Canvas/Wave/Wave"));
 
-        WaitUntil(() => grunts.All(g => g.EnemyStateMachine.CurrentState == StrikeState.Instance), 12);
+        Game.WaitUntil(() => grunts.All(g => g.EnemyStateMachine.CurrentState == StrikeState.Instance), 12);
         Game.Wait(2);
         Assert.All(grunts, g => Assert.InRange(X(g), -1.75f, -1.72f));
         Assert.True(LeftHero.PlayerNowHp < 100);
@@ -103,26 +86,26 @@ public class BattleTests : IDisposable
         Play(8, 8);
         Game.Wait(3.1f);
         Enemy flyer = Battle.RightEnemys.Single();
-        WaitUntil(() => flyer.NowHP < 50, 10);
+        Game.WaitUntil(() => flyer.NowHP < 50, 10);
         Assert.Equal(30, flyer.NowHP);
         Assert.True(flyer.GetDistance(Def.Direction.Right) < 5);
         Assert.Equal(Def.AnimationName.ATTACK, RightHero.modelDefine_.Animatior.state_);
         // the rifle's skill 3 halves the speed of what it hits
         Assert.Equal(0.3f, flyer.NowMoveSpeed, 3);
 
-        WaitUntil(() => !Battle.RightEnemys.Contains(flyer), 3);
+        Game.WaitUntil(() => !Battle.RightEnemys.Contains(flyer), 3);
         Assert.Equal(200, Build.Resource);
         Game.Wait(2.5f); // the coin flies to the counter
         Assert.Equal(225, Build.Resource);
         Assert.Equal("225", Game.Text("Fight/Canvas/Gold/Gold"));
 
         TapLeftHalf(); // the right hero turns away while the last wave walks into its range
-        WaitUntil(() => Battle.NowWavesNum == 3, 20);
+        Game.WaitUntil(() => Battle.NowWavesNum == 3, 20);
         Enemy air = Battle.RightEnemys.Single(e => e.EnemyInfo.ID == 4);
         Enemy ground = Battle.RightEnemys.Single(e => e.EnemyInfo.ID == 1);
-        WaitUntil(() => X(ground) < 5.5f, 12);
+        Game.WaitUntil(() => X(ground) < 5.5f, 12);
         TapRightHalf();
-        WaitUntil(() => air.NowHP < 50 || ground.NowHP < 60, 2);
+        Game.WaitUntil(() => air.NowHP < 50 || ground.NowHP < 60, 2);
         Assert.True(X(air) < X(ground));
         Assert.Equal(30, air.NowHP);
         Assert.Equal(60, ground.NowHP);
@@ -227,7 +210,7 @@ public class BattleTests : IDisposable
 
         Game.Click(Card("Left", 0));
         float buildStart = Time.time;
-        WaitUntil(() => Build.LeftFortificationList.Count == 1, 2);
+        Game.WaitUntil(() => Build.LeftFortificationList.Count == 1, 2);
         float buildTime = Time.time - buildStart;
 
         Assert.False(Game.Shown("Fight/Canvas/StopWatch"));
@@ -236,7 +219,7 @@ public class BattleTests : IDisposable
         float remain = Battle.Rolegroup.RageTimer_.GetRemain();
         Assert.Equal((3 - remain) / 3, Game.At("Fight/Canvas/StopWatch/Mask").components_.OfType<Image>().First().fillAmount, 2);
 
-        WaitUntil(() => !Battle.Rolegroup.IsRage_, 2.5f);
+        Game.WaitUntil(() => !Battle.Rolegroup.IsRage_, 2.5f);
         Assert.NotNull(Game.At("Fight/2D/SceneRoot/Root_1(Clone)"));
         Assert.Null(Game.At("Fight/2D/SceneRoot/Root_Rage(Clone)"));
         Assert.Equal(0.6f, LeftHero.PlayerAttackFrequency, 3);
@@ -285,16 +268,16 @@ public class BattleTests : IDisposable
         Game.Wait(6.1f);
         Enemy flyer = Battle.RightEnemys.Single();
         Assert.Equal(EnemyType.AirForce, flyer.EnemyInfo.EnemyType);
-        TapOn(flyer.EnemyGameobject.transform.position);
+        Game.TapOn(flyer.EnemyGameobject.transform.position);
         Assert.Same(flyer, Battle.RightChoiceEnemy);
         Assert.True(flyer.IsChoice);
-        TapOn(flyer.EnemyGameobject.transform.position);
+        Game.TapOn(flyer.EnemyGameobject.transform.position);
         Assert.Null(Battle.RightChoiceEnemy);
         Assert.False(flyer.IsChoice);
-        TapOn(flyer.EnemyGameobject.transform.position);
+        Game.TapOn(flyer.EnemyGameobject.transform.position);
         Assert.Same(flyer, Battle.RightChoiceEnemy);
 
-        WaitUntil(() => flyer.NowHP <= 0, 6);
+        Game.WaitUntil(() => flyer.NowHP <= 0, 6);
         Game.Wait(0.1f);
         Assert.Null(Battle.RightChoiceEnemy);
     }
@@ -345,13 +328,13 @@ public class BattleTests : IDisposable
         Play(1, 2);
         int gold = PlayerSys.Instance.GetGoldNum();
         Game.Wait(3.1f);
-        WaitUntil(() => Battle.LeftEnemys.Count == 0, 10);
+        Game.WaitUntil(() => Battle.LeftEnemys.Count == 0, 10);
         Game.Wait(1);
         Assert.Equal(FightService.Status.Fight, Battle.FightStatus);
         Assert.Equal("1/2", Game.Text("Fight/Canvas/Wave/Wave"));
 
-        WaitUntil(() => Battle.NowWavesNum == 2, 5);
-        WaitUntil(() => Game.At("End") != null, 15);
+        Game.WaitUntil(() => Battle.NowWavesNum == 2, 5);
+        Game.WaitUntil(() => Game.At("End") != null, 15);
         Game.Wait(0.1f);
         Assert.True(Battle.LastFightIsVictory);
         Assert.True(Game.Shown("End/Canvas/Win"));
@@ -364,7 +347,7 @@ public class BattleTests : IDisposable
     {
         Play(4, 4);
         TapRightHalf(); // the left side is left open
-        WaitUntil(() => Game.At("End") != null, 60);
+        Game.WaitUntil(() => Game.At("End") != null, 60);
         Game.Wait(0.1f);
         Assert.True(LeftHero.PlayerNowHp <= 0);
         Assert.False(Battle.LastFightIsVictory);
@@ -421,9 +404,9 @@ public class BattleTests : IDisposable
 
         // turn back for a single shot
         TapRightHalf();
-        WaitUntil(() => RightHero.modelDefine_.Animatior.state_ == Def.AnimationName.ATTACK, 1);
+        Game.WaitUntil(() => RightHero.modelDefine_.Animatior.state_ == Def.AnimationName.ATTACK, 1);
         TapLeftHalf();
-        WaitUntil(() => brute.NowHP < 150, 1);
+        Game.WaitUntil(() => brute.NowHP < 150, 1);
         Assert.Equal(130, brute.NowHP);
         Assert.Equal(slowSpeed, brute.NowMoveSpeed, 3);
         Game.Wait(1.1f);
@@ -449,12 +432,12 @@ public class BattleTests : IDisposable
         Enemy first = Battle.LeftEnemys[0], second = Battle.LeftEnemys[1];
         // the second grunt spawns a random 0-3 units further out: put it 0.8 behind the first
         second.EnemyGameobject.transform.position = first.EnemyGameobject.transform.position + new Vector3(-0.8f, 0, 0);
-        WaitUntil(() => first.NowHP < 60, 10);
+        Game.WaitUntil(() => first.NowHP < 60, 10);
         Assert.Equal(30, first.NowHP);
         Assert.Equal(51, second.NowHP); // 30% of the shotgun's 30
 
         second.EnemyGameobject.transform.position = first.EnemyGameobject.transform.position + new Vector3(-1.5f, 0, 0);
-        WaitUntil(() => first.NowHP < 30, 2);
+        Game.WaitUntil(() => first.NowHP < 30, 2);
         Assert.Equal(51, second.NowHP);
     }
 
@@ -484,7 +467,7 @@ public class BattleTests : IDisposable
         // the runner bumps into the stone every 1.5 s or so: each bump costs the stone 4 HP
         Fortification stone = Build.LeftDefenceList[FortificationType.Stone].Single();
         int stoneHp = stone.NowHP;
-        WaitUntil(() => stone.NowHP < stoneHp, 2);
+        Game.WaitUntil(() => stone.NowHP < stoneHp, 2);
         Assert.Equal(stoneHp - 4, stone.NowHP);
         float furthest = X(runner);
         for (int frame = 0; frame < 15; frame++, Game.Wait(GameHost.Step)) furthest = Math.Min(furthest, X(runner));
@@ -506,12 +489,12 @@ public class BattleTests : IDisposable
         Game.Wait(2.9f);
         Game.Click(Card("Right", 1));
 
-        WaitUntil(() => grunt.NowHP < 60, 9);
+        Game.WaitUntil(() => grunt.NowHP < 60, 9);
         Assert.InRange(X(grunt), 3.6f, 5.6f);
         Assert.Equal(45, grunt.NowHP);
         Game.Wait(1.1f);
         float afterTwoTicks = grunt.NowHP;
-        WaitUntil(() => X(flyer) < 3.6f, 5);
+        Game.WaitUntil(() => X(flyer) < 3.6f, 5);
         Assert.Equal(50, flyer.NowHP);
         // the grunt walked onto the peg: it still ticks
         Assert.Equal(30, afterTwoTicks);

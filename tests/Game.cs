@@ -81,6 +81,37 @@ static class Game
     /// <summary>True when the object at path is shown (active in hierarchy).</summary>
     public static bool Shown(string path) => At(path)?.activeInHierarchy == true;
 
+    public static void WaitUntil(Func<bool> condition, float maxSeconds)
+    {
+        for (float t = 0; t < maxSeconds && !condition(); t += GameHost.Step) Wait(GameHost.Step);
+        Assert.True(condition(), $"still waiting after {maxSeconds} s");
+    }
+
+    public static ArchiveDef.Archive ReadSave()
+    {
+        using (FileStream file = File.OpenRead(SaveFile))
+            return ProtoBuf.Serializer.Deserialize<ArchiveDef.Archive>(file);
+    }
+
+    /// <summary>Where a world point shows on the 1280x720 screen.</summary>
+    public static Vector3 ScreenPoint(Vector3 world)
+    {
+        Camera cam = Camera.main;
+        float halfWidth = cam.orthographicSize * Screen.width / Screen.height;
+        Vector3 c = cam.transform.position;
+        return new Vector3(((world.x - c.x) / halfWidth + 1) / 2 * Screen.width, ((world.y - c.y) / cam.orthographicSize + 1) / 2 * Screen.height, 0);
+    }
+
+    public static void TapOn(Vector3 world)
+    {
+        Vector3 p = ScreenPoint(world);
+        GameHost.Tap(p.x, p.y);
+    }
+
+    public static string Sprite(string path) => At(path)?.components_.OfType<Image>().FirstOrDefault()?.sprite?.name;
+
+    public static string AnimatorState(string path) => Animator.NameOf(At(path).components_.OfType<Animator>().First().state_);
+
     /// <summary>The text shown at path (read without adding a component).</summary>
     public static string Text(string path) => At(path)?.components_.OfType<Text>().FirstOrDefault()?.text;
 }

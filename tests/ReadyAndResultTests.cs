@@ -25,7 +25,7 @@ public class ReadyAndResultTests
         Assert.Equal("1", Game.Text(Popup + "Fortification/Level/Level"));
         Assert.Equal("100", Game.Text(Popup + "Fortification/Cost/Text"));
         Assert.Equal("9", Game.Text(Popup + "Fortification/UpgradeInfo/Level"));
-        Assert.Equal("Upgrade", Sprite(Popup + "Fortification/UpgradeBtn/Icon"));
+        Assert.Equal("Upgrade", Game.Sprite(Popup + "Fortification/UpgradeBtn/Icon"));
 
         Game.Click(Popup + "Fortification/UpgradeBtn");
         Assert.True(Game.Shown("Global/Canvas/ShopPanel"));
@@ -38,10 +38,10 @@ public class ReadyAndResultTests
         Game.Wait(0.5f);
         Assert.Equal(60, PlayerSys.Instance.GetGoldNum());
         Assert.Equal(new[] { 2 }, PlayerSys.Instance.GetPackage());
-        Assert.Equal(new[] { 2 }, Saved().Pakage);
+        Assert.Equal(new[] { 2 }, Game.ReadSave().DataList[0].Pakage);
         Assert.Equal("2", Game.Text(Popup + "Fortification/Level/Level"));
         Assert.False(Game.Shown(Popup + "Fortification/UpgradeBtn"));
-        Assert.Equal("box_2", Sprite("Fight/CanvasHUD/Fortification/1/Image"));
+        Assert.Equal("box_2", Game.Sprite("Fight/CanvasHUD/Fortification/1/Image"));
         // Level 3 needs max level 11, so the marker goes.
         Assert.False(Game.Shown("Fight/CanvasHUD/Fortification/1/Upgrade"));
         NoNewErrors(errors);
@@ -55,7 +55,7 @@ public class ReadyAndResultTests
         Assert.False(Game.Shown("Fight/CanvasHUD/Fortification/1/Upgrade"));
         Game.Click("Fight/CanvasHUD/Fortification/1");
         Game.Wait(0.5f);
-        Assert.Equal("Cannot upgrade", Sprite(Popup + "Fortification/UpgradeBtn/Icon"));
+        Assert.Equal("Cannot upgrade", Game.Sprite(Popup + "Fortification/UpgradeBtn/Icon"));
         Game.Click(Popup + "Fortification/UpgradeBtn");
         Assert.Equal(1000, PlayerSys.Instance.GetGoldNum());
         Assert.Equal(new[] { 1 }, PlayerSys.Instance.GetPackage());
@@ -73,7 +73,7 @@ public class ReadyAndResultTests
 
         FightService.Instance.StartFightReady(3);
         Game.Wait(0.2f);
-        Assert.Equal("box_5", Sprite("Fight/CanvasHUD/Fortification/1/Image"));
+        Assert.Equal("box_5", Game.Sprite("Fight/CanvasHUD/Fortification/1/Image"));
         Assert.False(Game.Shown("Fight/CanvasHUD/Fortification/1/Upgrade"));
         Game.Click("Fight/CanvasHUD/Fortification/1");
         Game.Wait(0.5f);
@@ -96,7 +96,7 @@ public class ReadyAndResultTests
         PlayerSys.Instance.SetMaxLevel(9);
         Assert.True(PlayerSys.Instance.UpGradeFortification(FortificationType.Stone));
         Assert.False(PlayerSys.Instance.UnlockFortification(FortificationType.Stone));
-        Assert.Equal(new[] { 1, 6, 12, 16 }, Saved().Pakage);
+        Assert.Equal(new[] { 1, 6, 12, 16 }, Game.ReadSave().DataList[0].Pakage);
 
         // The Peg is owned but its unlock level 6 is not reached.
         PlayerSys.Instance.SetMaxLevel(5);
@@ -105,11 +105,11 @@ public class ReadyAndResultTests
         Assert.True(Game.Shown("Fight/CanvasHUD/Fortification/1"));
         Assert.True(Game.Shown("Fight/CanvasHUD/Fortification/2"));
         Assert.False(Game.Shown("Fight/CanvasHUD/Fortification/3"));
-        Assert.Equal("stone_2", Sprite("Fight/CanvasHUD/Fortification/4/Image"));
+        Assert.Equal("stone_2", Game.Sprite("Fight/CanvasHUD/Fortification/4/Image"));
         Game.Click("Fight/CanvasHUD/Fortification/2");
         Game.Wait(0.5f);
         Assert.Equal("Seaweed", Game.Text(Popup + "Fortification/Name"));
-        Assert.Equal("card_blue_di", Sprite(Popup + "Fortification/Bg"));
+        Assert.Equal("card_blue_di", Game.Sprite(Popup + "Fortification/Bg"));
     }
 
     [Fact]
@@ -139,7 +139,7 @@ public class ReadyAndResultTests
         Assert.False(Game.Shown("Fight/Canvas/PopupPanel"));
         Assert.Equal(40, PlayerSys.Instance.GetGoldNum());
         Assert.Equal(2, PlayerSys.Instance.GetItemNum(1));
-        Assert.Equal(2, Saved().Items.Single(i => i.ItemId == 1).ItemNum);
+        Assert.Equal(2, Game.ReadSave().DataList[0].Items.Single(i => i.ItemId == 1).ItemNum);
         Assert.Equal("2", Game.Text(item + "/Num/Text"));
         Assert.Equal("40", Game.Text("Global/Canvas/Allmoney/Text"));
         NoNewErrors(errors);
@@ -206,7 +206,7 @@ public class ReadyAndResultTests
 
         Game.Click(Pages + "WeaponPage(Clone)[0]/WeaponItem(Clone)/Status");
         Assert.Equal(1, PlayerSys.Instance.GetNowWeaponGroupId());
-        Assert.Equal(1, Saved().NowWeaponGroupId);
+        Assert.Equal(1, Game.ReadSave().DataList[0].NowWeaponGroupId);
         Assert.Equal("Equipped", Game.Text(Pages + "WeaponPage(Clone)[0]/WeaponItem(Clone)/Status/Equiped"));
         Assert.Equal("Equip", Game.Text(Pages + "WeaponPage(Clone)[1]/WeaponItem(Clone)[0]/Status/Equiped"));
         Assert.Equal("Pistol(Clone)", LeftHeroGun());
@@ -241,7 +241,7 @@ public class ReadyAndResultTests
         Assert.Equal(FightService.Status.Fight, FightService.Instance.FightStatus);
         Assert.Equal(3, FightService.Instance.LastFightLevel);
         Assert.Equal(4, PlayerSys.Instance.GetEnergy());
-        Assert.Equal(4, Saved().NowPhysical);
+        Assert.Equal(4, Game.ReadSave().DataList[0].NowPhysical);
         Assert.False(Game.Shown("Fight/CanvasHUD/Play"));
         Assert.False(Game.Shown("Global/Canvas/GameTimes"));
         Assert.False(Game.Shown("Global/Canvas/Allmoney"));
@@ -279,12 +279,12 @@ public class ReadyAndResultTests
         Assert.False(Game.Shown("End/Canvas/Lose"));
         Assert.Equal("30", Game.Text("End/Canvas/Coin/AllCoin"));
         Assert.True(Game.Shown("End/Canvas/Coin"));
-        Assert.Equal("icon_play", Sprite("End/Canvas/Play/Image"));
+        Assert.Equal("icon_play", Game.Sprite("End/Canvas/Play/Image"));
         Assert.False(Game.Shown("End/Canvas/UnLockInfo"));
         Assert.Equal(30, PlayerSys.Instance.GetGoldNum());
         Assert.Equal(1, PlayerSys.Instance.GetMaxLevel());
         Assert.Equal(5, PlayerSys.Instance.GetEnergy());
-        Assert.Equal(1, Saved().MaxLevel);
+        Assert.Equal(1, Game.ReadSave().DataList[0].MaxLevel);
 
         // Max level 1 still skips the Ready screen, so level 2 starts at once.
         Game.Click("End/Canvas/Play");
@@ -296,7 +296,7 @@ public class ReadyAndResultTests
         Assert.True(Game.Shown("End/Canvas/Lose"));
         Assert.False(Game.Shown("End/Canvas/Win"));
         Assert.False(Game.Shown("End/Canvas/Coin"));
-        Assert.Equal("icon_again", Sprite("End/Canvas/Play/Image"));
+        Assert.Equal("icon_again", Game.Sprite("End/Canvas/Play/Image"));
         Assert.Equal(30, PlayerSys.Instance.GetGoldNum());
         Assert.Equal(1, PlayerSys.Instance.GetMaxLevel());
         Assert.Equal(4, PlayerSys.Instance.GetEnergy());
@@ -320,9 +320,9 @@ public class ReadyAndResultTests
         PlayerSys.Instance.SetMaxLevel(level - 1);
         EndBattle(level, victory: true);
         Assert.True(Game.Shown(Unlock + "Pic/" + card));
-        Assert.Equal(sprite, Sprite(Unlock + "Pic/" + card));
+        Assert.Equal(sprite, Game.Sprite(Unlock + "Pic/" + card));
         Assert.Equal(level, PlayerSys.Instance.GetMaxLevel());
-        Assert.Equal(package, Saved().Pakage);
+        Assert.Equal(package, Game.ReadSave().DataList[0].Pakage);
         Assert.Equal(bombs, PlayerSys.Instance.GetItemNum(1));
         Assert.Equal(series, PlayerSys.Instance.GetWeaponSeriesList().Count);
 
@@ -390,17 +390,8 @@ public class ReadyAndResultTests
         Game.Wait(0.2f);
     }
 
-    static string Sprite(string path) =>
-        Game.At(path)?.components_.OfType<UnityEngine.UI.Image>().FirstOrDefault()?.sprite?.name;
-
     static string LeftHeroGun() =>
         Game.At("Fight/2D/LeftPlayer/Hero1(Clone)/root/bone_spine/bone_armR/bone_arm02R/GunPos").transform.children_.Single().name;
-
-    static ArchiveData Saved()
-    {
-        using FileStream file = File.OpenRead(Game.SaveFile);
-        return Serializer.Deserialize<Archive>(file).DataList[0];
-    }
 
     static void NoNewErrors(int before) => Assert.Equal("", string.Join("\n", Engine.Errors.Skip(before)));
 }

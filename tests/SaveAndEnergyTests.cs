@@ -42,7 +42,7 @@ public class SaveAndEnergyTests
     {
         Game.Fresh();
         Assert.True(PlayerSys.Instance.ChangeGold(120));
-        Assert.Equal(120, ReadSave().DataList[0].Gold);
+        Assert.Equal(120, Game.ReadSave().DataList[0].Gold);
 
         byte[] before = File.ReadAllBytes(Game.SaveFile);
         Assert.False(PlayerSys.Instance.ChangeGold(-121));
@@ -66,7 +66,7 @@ public class SaveAndEnergyTests
         ArchiveManager.Instance.ReloadArchive();
         PlayerSys.Instance.LoadArchieve();
         Assert.Equal((0, 0, 5), (PlayerSys.Instance.GetGoldNum(), PlayerSys.Instance.GetMaxLevel(), PlayerSys.Instance.GetEnergy()));
-        Archive kept = ReadSave();
+        Archive kept = Game.ReadSave();
         Assert.Equal("another-device", kept.UniqueKey);
         Assert.Equal(0, Assert.Single(kept.DataList).Gold);
 
@@ -74,14 +74,14 @@ public class SaveAndEnergyTests
         File.WriteAllBytes(Game.SaveFile, new byte[] { 0x0A, 0x7F, 0x01 });
         ArchiveManager.Instance.ReloadArchive();
         Assert.Equal(0, ArchiveManager.Instance.GetArchiveDataCount());
-        Assert.Equal(SystemInfo.deviceUniqueIdentifier, ReadSave().UniqueKey);
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, Game.ReadSave().UniqueKey);
         PlayerSys.Instance.LoadArchieve();
-        Assert.Equal(5, ReadSave().DataList.Single().NowPhysical);
+        Assert.Equal(5, Game.ReadSave().DataList.Single().NowPhysical);
 
         File.Delete(Game.SaveFile);
         Assert.Throws<FileNotFoundException>(() => ArchiveManager.Instance.ReloadArchive());
         ArchiveManager.Instance.InitArchiveSystem();
-        Assert.Equal(SystemInfo.deviceUniqueIdentifier, ReadSave().UniqueKey);
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, Game.ReadSave().UniqueKey);
     }
 
     [Fact]
@@ -98,7 +98,7 @@ public class SaveAndEnergyTests
         Game.Click(FirstPage + "/0");
         Game.Wait(0.2f);
         Assert.Equal(FightService.Status.Fight, FightService.Instance.FightStatus);
-        Assert.Equal(4, ReadSave().DataList[0].NowPhysical);
+        Assert.Equal(4, Game.ReadSave().DataList[0].NowPhysical);
 
         ArchiveManager.Instance.GetArchiveData().TimeTick = DateTime.Now.AddMinutes(-5.5).Ticks;
         SceneControl.ChangeScene(SceneControl.SceneStatus.Start);
@@ -116,7 +116,7 @@ public class SaveAndEnergyTests
         Assert.False(Game.Shown(BuyPanel));
         Assert.Equal("9", Game.Text(Energy + "/RemainTimes_"));
         Assert.False(Game.Shown(Energy + "/CountDown"));
-        Assert.Equal((9, 0), (ReadSave().DataList[0].NowPhysical, ReadSave().DataList[0].Gold));
+        Assert.Equal((9, 0), (Game.ReadSave().DataList[0].NowPhysical, Game.ReadSave().DataList[0].Gold));
     }
 
     [Fact]
@@ -137,7 +137,7 @@ public class SaveAndEnergyTests
 
         for (int i = 0; i < 5; i++) PlayerSys.Instance.ReduceEnergy();
         Assert.False(PlayerSys.Instance.ReduceEnergy());
-        Assert.Equal(0, ReadSave().DataList[0].NowPhysical);
+        Assert.Equal(0, Game.ReadSave().DataList[0].NowPhysical);
     }
 
     [Fact]
@@ -152,7 +152,7 @@ public class SaveAndEnergyTests
         Game.Click(Energy + "/AddEnergy");
         Game.Click(BuyPanel + "/Parent/SureBuy");
         Assert.True(Game.Shown(Energy + "/CannotBuyEnergy"));
-        Assert.Equal("NoEnegyShow_ani", AnimatorState(Energy + "/CannotBuyEnergy"));
+        Assert.Equal("NoEnegyShow_ani", Game.AnimatorState(Energy + "/CannotBuyEnergy"));
         Assert.Equal((95, 50), (PlayerSys.Instance.GetEnergy(), PlayerSys.Instance.GetGoldNum()));
 
         PlayerSys.Instance.ChangeGold(-1);
@@ -175,19 +175,10 @@ public class SaveAndEnergyTests
 
         Game.Click("Fight/CanvasHUD/Play");
         Assert.True(Game.Shown(Energy + "/NoEnegyShow"));
-        Assert.Equal("NoEnegyShow_ani", AnimatorState(Energy + "/NoEnegyShow"));
+        Assert.Equal("NoEnegyShow_ani", Game.AnimatorState(Energy + "/NoEnegyShow"));
         Assert.True(Game.Shown("Fight/CanvasHUD/Play"));
         Assert.Equal(FightService.Status.Ready, FightService.Instance.FightStatus);
     }
-
-    private static Archive ReadSave()
-    {
-        using (FileStream file = File.OpenRead(Game.SaveFile))
-            return Serializer.Deserialize<Archive>(file);
-    }
-
-    private static string AnimatorState(string path) =>
-        Animator.NameOf(Game.At(path).components_.OfType<Animator>().First().state_);
 
     private static string RunHost(string root, string save, params string[] commands)
     {

@@ -28,7 +28,7 @@ public class StartScreenTests
             Assert.True(Game.Shown("Start/" + button), button);
         Assert.False(Game.Shown("Start/Canvas/AboutPanel"));
         Assert.False(Game.Shown("Global/Canvas/GameTimes"));
-        Assert.Equal("standard", AnimatorState("Start/2D/Roles/LeftRole/Hero1(Clone)"));
+        Assert.Equal("standard", Game.AnimatorState("Start/2D/Roles/LeftRole/Hero1(Clone)"));
         Assert.True(Game.Shown("Start/2D/Roles/LeftRole/Hero1(Clone)/root/bone_spine/bone_armR/bone_arm02R/GunPos/Pistol(Clone)"));
         Assert.True(Game.Shown("Start/2D/Roles/RightRole/Hero2(Clone)/root/bone_spine/bone_armR/bone_arm02R/GunPos/Rifle(Clone)"));
     }
@@ -69,18 +69,18 @@ public class StartScreenTests
         ParticleSystem notes = Game.At("Start/WorldCanvas/Phonograph/MusicNote").components_.OfType<ParticleSystem>().First();
         AudioSource music = Game.At("Global/Canvas/Audio").components_.OfType<AudioSource>().First();
         Game.Wait(1.5f);
-        Assert.Equal(("Phonograph_On", true, true, "Login"), (AnimatorState(phonograph), notes.emitting_, music.isPlaying, music.clip.name));
+        Assert.Equal(("Phonograph_On", true, true, "Login"), (Game.AnimatorState(phonograph), notes.emitting_, music.isPlaying, music.clip.name));
 
         Game.Click(phonograph);
         Game.Wait(1.5f);
-        Assert.Equal(("Phonograph_Off", false, false), (AnimatorState(phonograph), notes.emitting_, music.isPlaying));
+        Assert.Equal(("Phonograph_Off", false, false), (Game.AnimatorState(phonograph), notes.emitting_, music.isPlaying));
         Assert.False(PlayerSys.Instance.IsPlayMusic());
-        Assert.False(ReadSave().DataList[0].IsPlayMusic);
+        Assert.False(Game.ReadSave().DataList[0].IsPlayMusic);
 
         Game.Click(phonograph);
         Game.Wait(1.5f);
-        Assert.Equal(("Phonograph_On", true, true, 1f), (AnimatorState(phonograph), notes.emitting_, music.isPlaying, music.volume));
-        Assert.True(ReadSave().DataList[0].IsPlayMusic);
+        Assert.Equal(("Phonograph_On", true, true, 1f), (Game.AnimatorState(phonograph), notes.emitting_, music.isPlaying, music.volume));
+        Assert.True(Game.ReadSave().DataList[0].IsPlayMusic);
     }
 
     [Fact]
@@ -108,21 +108,21 @@ public class StartScreenTests
         Game.Wait(0.5f);
         Assert.Equal(("11", "Lock", false, false), Tile(SecondPage + "/0"));
         Assert.Equal("20", Game.Text(SecondPage + "/9/Level/Text"));
-        Assert.Equal(("MidToLeft", "RightToMid"), (AnimatorState(Page), AnimatorState(SecondPage)));
+        Assert.Equal(("MidToLeft", "RightToMid"), (Game.AnimatorState(Page), Game.AnimatorState(SecondPage)));
         Game.Click(Panel + "/PreBtn");
         Assert.Equal(1, StartSceneUI.Instance.LevelPanel_.SelectPageIndex);
 
         Game.Wait(0.6f);
         Game.Click(Panel + "/NextBtn");
-        Assert.Equal(("MidToLeft", "RightToMid", 1), (AnimatorState(Page), AnimatorState(SecondPage), StartSceneUI.Instance.LevelPanel_.SelectPageIndex));
+        Assert.Equal(("MidToLeft", "RightToMid", 1), (Game.AnimatorState(Page), Game.AnimatorState(SecondPage), StartSceneUI.Instance.LevelPanel_.SelectPageIndex));
         Game.Click(Panel + "/PreBtn");
         Game.Wait(0.5f);
         Assert.Equal(0, StartSceneUI.Instance.LevelPanel_.SelectPageIndex);
-        Assert.Equal(("LeftToMid", "MidToRight"), (AnimatorState(Page), AnimatorState(SecondPage)));
+        Assert.Equal(("LeftToMid", "MidToRight"), (Game.AnimatorState(Page), Game.AnimatorState(SecondPage)));
         Assert.Equal(("1", "UnLock", true, false), Tile(Page + "/0"));
 
         Game.Click(Page + "/4");
-        Assert.Equal("Mask", AnimatorState(Page + "/4/Mask"));
+        Assert.Equal("Mask", Game.AnimatorState(Page + "/4/Mask"));
         Assert.NotNull(Game.At("Start"));
 
         Game.Click(Page + "/3");
@@ -158,7 +158,7 @@ public class StartScreenTests
         Assert.Equal((350, 350), (PlayerSys.Instance.GetGoldNum(), PlayerSys.Instance.GetAllChargeCoinNum()));
         Assert.Equal("350", Game.Text("Global/Canvas/Allmoney/Text"));
         Assert.Equal("OK", Game.Text("Global/Canvas/GameTimes/RemainTimes_"));
-        Assert.Equal((350, 350), (ReadSave().DataList[0].Gold, ReadSave().DataList[0].AllRechargeCoin));
+        Assert.Equal((350, 350), (Game.ReadSave().DataList[0].Gold, Game.ReadSave().DataList[0].AllRechargeCoin));
     }
 
     [Fact]
@@ -175,7 +175,7 @@ public class StartScreenTests
         Assert.Equal("500", Game.Text(Vip + "/VipItem/VipItem5/Diamond/Add"));
         Assert.DoesNotContain(Enumerable.Range(1, 5), i => Game.Shown($"{Vip}/VipItem/VipItem{i}/HaveBuy"));
         Assert.Equal(("40", "60"), (Game.Text(Vip + "/Slider/Diamond/CurrentDia"), Game.Text(Vip + "/Slider/Diamond/NextDia")));
-        Assert.Equal(("Vip0", "Vip1"), (SpriteName(Vip + "/Slider/CurrentLevel/Num"), SpriteName(Vip + "/Slider/NextLevel/Num")));
+        Assert.Equal(("Vip0", "Vip1"), (Game.Sprite(Vip + "/Slider/CurrentLevel/Num"), Game.Sprite(Vip + "/Slider/NextLevel/Num")));
 
         Game.Click(Vip + "/GoShopBtn");
         Assert.False(Game.Shown(Vip));
@@ -201,7 +201,7 @@ public class StartScreenTests
 
         Global.Instance.BuyWeapon.ShowBuyWeaponPanel(3);
         Assert.Equal("300", Game.Text(weapon + "/Spend/Text"));
-        Assert.Equal(("BrassKnuckles", "GoldGun"), (SpriteName(weapon + "/WeaponItem/Left"), SpriteName(weapon + "/WeaponItem/Right")));
+        Assert.Equal(("BrassKnuckles", "GoldGun"), (Game.Sprite(weapon + "/WeaponItem/Left"), Game.Sprite(weapon + "/WeaponItem/Right")));
         Game.Click(weapon + "/SureBuutton");
         AssertNotEnoughGoldShown();
         Assert.False(PlayerSys.Instance.GetWeaponLockStatus(3));
@@ -248,7 +248,7 @@ public class StartScreenTests
     }
 
     private static (string Number, string Sprite, bool Flower, bool Knife) Tile(string path) =>
-        (Game.Text(path + "/Level/Text"), SpriteName(path + "/Pic"), Game.Shown(path + "/Flower"), Game.Shown(path + "/knife"));
+        (Game.Text(path + "/Level/Text"), Game.Sprite(path + "/Pic"), Game.Shown(path + "/Flower"), Game.Shown(path + "/knife"));
 
     private static void AssertNotEnoughGoldShown()
     {
@@ -275,14 +275,4 @@ public class StartScreenTests
         }
     }
 
-    private static string AnimatorState(string path) =>
-        Animator.NameOf(Game.At(path).components_.OfType<Animator>().First().state_);
-
-    private static string SpriteName(string path) => Game.At(path).components_.OfType<Image>().First().sprite?.name;
-
-    private static ArchiveDef.Archive ReadSave()
-    {
-        using (FileStream file = File.OpenRead(Game.SaveFile))
-            return ProtoBuf.Serializer.Deserialize<ArchiveDef.Archive>(file);
-    }
 }

@@ -41,16 +41,10 @@ public class TutorialTests
         Game.Wait(0.2f);
     }
 
-    static void WaitUntil(Func<bool> condition, float maxSeconds)
-    {
-        for (float t = 0; t < maxSeconds && !condition(); t += GameHost.Step) Game.Wait(GameHost.Step);
-        Assert.True(condition(), $"still waiting after {maxSeconds} s; guide {Running} step {Step}");
-    }
-
     /// <summary>Plays on to the End screen and lets it start, so its reward is paid to this test's record.</summary>
     static void WinBattle()
     {
-        WaitUntil(() => Game.Shown("End"), 60);
+        Game.WaitUntil(() => Game.Shown("End"), 60);
         Game.Wait(0.2f);
         Assert.True(Game.Shown("End/Canvas/Win"));
     }
@@ -58,21 +52,10 @@ public class TutorialTests
     /// <summary>The guides done in the save file must be exactly these, and no exception was logged on the way.</summary>
     static void AssertSaved(params GuideSys.GuideType[] guides)
     {
-        Archive saved;
-        using (FileStream file = File.OpenRead(Game.SaveFile))
-            saved = Serializer.Deserialize<Archive>(file);
+        Archive saved = Game.ReadSave();
         Assert.Equal(guides.Aggregate(0, (bits, g) => bits | 1 << (int)g), saved.DataList[0].GuideStatus);
         Assert.All(guides, g => Assert.True(PlayerSys.Instance.IscompleteGuide(g)));
         Assert.Empty(Engine.Errors);
-    }
-
-    /// <summary>Where a world point shows on the 1280x720 screen.</summary>
-    static Vector3 ScreenPoint(Vector3 world)
-    {
-        Camera cam = Camera.main;
-        float halfWidth = cam.orthographicSize * Screen.width / Screen.height;
-        Vector3 c = cam.transform.position;
-        return new Vector3(((world.x - c.x) / halfWidth + 1) / 2 * Screen.width, ((world.y - c.y) / cam.orthographicSize + 1) / 2 * Screen.height, 0);
     }
 
     [Fact]
@@ -88,12 +71,12 @@ public class TutorialTests
         Assert.False(Game.Shown("Fight/Canvas/BackButton"));
 
         // The camera pans left and right with the battle paused.
-        WaitUntil(() => Step == (int)GuideSys.MoveAndBuild.CameraToRight, 5);
+        Game.WaitUntil(() => Step == (int)GuideSys.MoveAndBuild.CameraToRight, 5);
         Assert.True(Paused);
         GameHost.Tap(300, 300);
         Assert.Equal(PlayerGroup.Towards.Both, Facing);
 
-        WaitUntil(() => Prompt != null, 15);
+        Game.WaitUntil(() => Prompt != null, 15);
         Assert.Equal("Use a build card to place a wall now.", Prompt);
         Assert.True(Paused);
         Assert.True(Game.Shown(LeftCards) && Game.Shown(RightCards));
@@ -103,7 +86,7 @@ public class TutorialTests
         Assert.False(Paused);
 
         // Once the first wave is dead the next one is announced.
-        WaitUntil(() => Prompt != null, 15);
+        Game.WaitUntil(() => Prompt != null, 15);
         Assert.Equal("The next wave is coming. Build quickly!", Prompt);
         Assert.True(Paused);
         Assert.Single(BuildService.Instance.LeftFortificationList);
@@ -132,7 +115,7 @@ public class TutorialTests
         Assert.Equal(FightService.Status.Fight, FightService.Instance.FightStatus);
         Assert.False(Game.Shown("Fight/Canvas/Fury"));
 
-        WaitUntil(() => Prompt != null, 5);
+        Game.WaitUntil(() => Prompt != null, 5);
         Assert.Equal("Enemies are coming from the left. Tap to continue.", Prompt);
         Assert.True(Paused);
         // The first tap only continues: the heroes do not turn yet.
@@ -141,7 +124,7 @@ public class TutorialTests
         Assert.False(Paused);
         Assert.Equal(PlayerGroup.Towards.Both, Facing);
 
-        WaitUntil(() => Prompt != null, 5);
+        Game.WaitUntil(() => Prompt != null, 5);
         Assert.Equal("Tap the left half of the screen to turn left.", Prompt);
         Assert.True(Hand && Paused);
         GameHost.Tap(300, 300);
@@ -149,7 +132,7 @@ public class TutorialTests
         Assert.False(Hand || Paused);
         GameHost.Tap(900, 300);
 
-        WaitUntil(() => Prompt != null, 20);
+        Game.WaitUntil(() => Prompt != null, 20);
         Assert.Equal("Tap the rage button!", Prompt);
         Assert.True(Hand && Paused);
         Assert.True(Game.Shown("Fight/Canvas/Fury"));
@@ -157,7 +140,7 @@ public class TutorialTests
         Assert.True(FightService.Instance.Rolegroup.IsRage_);
         Assert.False(Hand || Paused);
 
-        WaitUntil(() => Prompt != null, 20);
+        Game.WaitUntil(() => Prompt != null, 20);
         Assert.Equal("Tap the right half of the screen to turn right.", Prompt);
         Assert.True(Hand && Paused);
         GameHost.Tap(900, 300);
@@ -178,7 +161,7 @@ public class TutorialTests
         Game.Click(Play);
         Assert.Equal(Stone, Running);
 
-        WaitUntil(() => Prompt != null, 5);
+        Game.WaitUntil(() => Prompt != null, 5);
         Assert.Equal("Tap the stone card to block the big enemy.", Prompt);
         Assert.True(Hand && Paused);
         // The right wall card and the left stone card are refused until the right stone is placed.
@@ -193,7 +176,7 @@ public class TutorialTests
         Assert.Null(Prompt);
 
         // The third wave, on the left, asks for the left stone.
-        WaitUntil(() => Prompt != null, 30);
+        Game.WaitUntil(() => Prompt != null, 30);
         Assert.Equal(3, FightService.Instance.NowWavesNum);
         Assert.True(Hand && Paused);
         Game.Click(LeftCards + "[1]");
@@ -232,14 +215,14 @@ public class TutorialTests
         // In battle the first wave brings a hand on the bomb that pauses the game; pause and
         // continue let its 6 s timer end it.
         Game.Click(Play);
-        WaitUntil(() => Running == UseItem, 5);
+        Game.WaitUntil(() => Running == UseItem, 5);
         Assert.True(Hand && Paused);
         Game.Click("Fight/Canvas/BackButton");
         Game.Click("Fight/Canvas/PausePanel/Continue");
         Assert.False(Paused);
         Game.Wait(5.5f);
         Assert.True(Hand);
-        WaitUntil(() => Running == None, 1);
+        Game.WaitUntil(() => Running == None, 1);
         Assert.False(Hand);
         AssertSaved(MoveAndBuild, Fury, Stone, BuyItem, UseItem);
     }
@@ -251,7 +234,7 @@ public class TutorialTests
         Game.Click(Play);
         Assert.Equal(Seaweed, Running);
 
-        WaitUntil(() => Prompt != null, 5);
+        Game.WaitUntil(() => Prompt != null, 5);
         Assert.Equal("A slow enemy is approaching from the left.", Prompt);
         Assert.True(Paused);
         Assert.False(Hand);
@@ -303,7 +286,7 @@ public class TutorialTests
         Game.Click(Play);
         Assert.Equal(Poison, Running);
 
-        WaitUntil(() => Prompt != null, 30);
+        Game.WaitUntil(() => Prompt != null, 30);
         Assert.Equal("Use the spike trap on the right.", Prompt);
         Assert.Equal(3, FightService.Instance.NowWavesNum);
         Assert.True(Hand && Paused);
@@ -311,7 +294,7 @@ public class TutorialTests
         Game.Click("Fight/Canvas/PausePanel/Continue");
         Game.Wait(3.5f);
         Assert.True(Hand);
-        WaitUntil(() => Prompt == null, 1);
+        Game.WaitUntil(() => Prompt == null, 1);
         Assert.Equal((int)GuideSys.Poison.FinishLevel, Step);
         Assert.False(Hand);
 
@@ -362,7 +345,7 @@ public class TutorialTests
         GameHost.Tap(300, 300);
 
         // The first wave is one flyer on the right; with the heroes turned left a hand asks to turn.
-        WaitUntil(() => Running == PriorityAttack, 5);
+        Game.WaitUntil(() => Running == PriorityAttack, 5);
         Game.Wait(0.2f);
         Assert.Equal((int)GuideSys.PriorityAttack.ChangeRoleToward, Step);
         Assert.True(Hand);
@@ -372,13 +355,13 @@ public class TutorialTests
         Game.Wait(0.1f);
         Assert.Equal((int)GuideSys.PriorityAttack.PointEnemy, Step);
 
-        WaitUntil(() => Prompt != null, 10);
+        Game.WaitUntil(() => Prompt != null, 10);
         Assert.Equal("Tap the flying enemy to make it your target.", Prompt);
         Assert.True(Hand);
         Assert.False(Paused);
 
         Enemy flyer = FightService.Instance.RightEnemys.Single(e => e.EnemyInfo.EnemyType == GameDef.EnemyType.AirForce);
-        Vector3 tap = ScreenPoint(flyer.EnemyGameobject.transform.position);
+        Vector3 tap = Game.ScreenPoint(flyer.EnemyGameobject.transform.position);
         GameHost.Tap(tap.x, tap.y);
         Assert.Same(flyer, FightService.Instance.RightChoiceEnemy);
         Assert.Equal(None, Running);
@@ -415,7 +398,7 @@ public class TutorialTests
         GuideSys.GuideType[] done = Game.AllGuides.Where(g => g < guide).ToArray();
         ReadyScreen(level, done);
         Game.Click(Play);
-        WaitUntil(() => Running == guide && Hand, 5);
+        Game.WaitUntil(() => Running == guide && Hand, 5);
         Assert.True(Paused);
 
         Game.Click("Fight/Canvas/BackButton");
