@@ -14,7 +14,7 @@ public class Task
         Global
     }
 
-    public Type TaskType;
+    internal readonly Type TaskType_;
     private IEnumerator Routine_;
     private Coroutine Coroutine_;
 
@@ -26,14 +26,14 @@ public class Task
     public Task(IEnumerator routine, Type type = Type.Local, bool autoStart = true)
     {
         Routine_ = routine;
-        TaskType = type;
+        TaskType_ = type;
         if (autoStart)
         {
             Start();
         }
     }
 
-    public void Start()
+    private void Start()
     {
         Running = true;
         TaskManager.Add(this);
@@ -61,7 +61,7 @@ public static class TaskManager
     private static readonly List<Task> Tasks_ = new List<Task>();
     private static TaskRunner Runner_;
 
-    public static MonoBehaviour Runner
+    internal static MonoBehaviour Runner
     {
         get
         {
@@ -75,7 +75,7 @@ public static class TaskManager
         }
     }
 
-    public static void Add(Task task)
+    internal static void Add(Task task)
     {
         Tasks_.RemoveAll(t => !t.Running);
         Tasks_.Add(task);
@@ -85,7 +85,7 @@ public static class TaskManager
     {
         foreach (Task task in Tasks_.ToArray())
         {
-            if (task.Running && task.TaskType == Task.Type.Local)
+            if (task.Running && task.TaskType_ == Task.Type.Local)
             {
                 task.Stop();
             }
