@@ -146,7 +146,10 @@ public static class GameHost
             if (c is Image i && i.sprite != null) text.Append("  sprite=").Append(i.sprite.name);
             if (c is Animator a && a.state_ != 0) text.Append("  anim=").Append(Animator.NameOf(a.state_));
             if (c is MonoBehaviour m && MonoBehaviour.FindMethod(m.GetType(), "OnMouseUpAsButton") != null && Camera.main != null)
-                text.Append("  tap=").Append(ScreenPoint(go.transform.position));
+            {
+                Vector3 p = ScreenPoint(go.transform.position);
+                text.Append("  tap=").Append(Math.Round(p.x)).Append(' ').Append(Math.Round(p.y));
+            }
         }
         text.Append('\n');
         foreach (Transform child in go.transform.children_)
@@ -154,14 +157,13 @@ public static class GameHost
     }
 
     /// <summary>Where a world point shows on the screen, in pixels: what to tap to hit it.</summary>
-    static string ScreenPoint(Vector3 world)
+    public static Vector3 ScreenPoint(Vector3 world)
     {
         Camera cam = Camera.main;
         float aspect = (float)Screen.width / Screen.height;
         Vector3 c = cam.transform.position;
-        float x = ((world.x - c.x) / (cam.orthographicSize * aspect) + 1) / 2 * Screen.width;
-        float y = ((world.y - c.y) / cam.orthographicSize + 1) / 2 * Screen.height;
-        return Math.Round(x) + " " + Math.Round(y);
+        return new Vector3(((world.x - c.x) / (cam.orthographicSize * aspect) + 1) / 2 * Screen.width,
+            ((world.y - c.y) / cam.orthographicSize + 1) / 2 * Screen.height, 0);
     }
 
     /// <summary>Runs one command line; false once the game has quit.</summary>

@@ -93,18 +93,9 @@ static class Game
             return ProtoBuf.Serializer.Deserialize<ArchiveDef.Archive>(file);
     }
 
-    /// <summary>Where a world point shows on the 1280x720 screen.</summary>
-    public static Vector3 ScreenPoint(Vector3 world)
-    {
-        Camera cam = Camera.main;
-        float halfWidth = cam.orthographicSize * Screen.width / Screen.height;
-        Vector3 c = cam.transform.position;
-        return new Vector3(((world.x - c.x) / halfWidth + 1) / 2 * Screen.width, ((world.y - c.y) / cam.orthographicSize + 1) / 2 * Screen.height, 0);
-    }
-
     public static void TapOn(Vector3 world)
     {
-        Vector3 p = ScreenPoint(world);
+        Vector3 p = GameHost.ScreenPoint(world);
         GameHost.Tap(p.x, p.y);
     }
 

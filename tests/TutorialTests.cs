@@ -361,7 +361,7 @@ public class TutorialTests
         Assert.False(Paused);
 
         Enemy flyer = FightService.Instance.RightEnemys.Single(e => e.EnemyInfo.EnemyType == GameDef.EnemyType.AirForce);
-        Vector3 tap = Game.ScreenPoint(flyer.EnemyGameobject.transform.position);
+        Vector3 tap = GameHost.ScreenPoint(flyer.EnemyGameobject.transform.position);
         GameHost.Tap(tap.x, tap.y);
         Assert.Same(flyer, FightService.Instance.RightChoiceEnemy);
         Assert.Equal(None, Running);

@@ -77,7 +77,7 @@ namespace UnityEngine
             if (Loaded_.TryGetValue((path, type), out Object asset)) return asset;
             if (type == typeof(GameObject))
             {
-                var go = new GameObject();
+                var go = new GameObject("");
                 Scene.Roots.Remove(go);
                 go.isAsset_ = true;
                 go.AddComponent<BoxCollider2D>();
@@ -130,10 +130,7 @@ namespace UnityEngine
         }
     }
 
-    public struct AnimatorStateInfo
-    {
-        public int shortNameHash;
-    }
+    public struct AnimatorStateInfo { }
 
     public class Animator : Behaviour
     {
@@ -156,7 +153,6 @@ namespace UnityEngine
 
         public void Play(int stateNameHash) { state_ = stateNameHash; }
         public void Play(string stateName) { state_ = StringToHash(stateName); }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { shortNameHash = state_ };
         public void SetBool(string name, bool value) { parameters_[name] = value; }
         public void SetFloat(string name, float value) { parameters_[name] = value; }
     }
@@ -287,7 +283,6 @@ namespace UnityEngine
     {
         public byte[] bytes { get; }
         public string error { get; }
-        public bool isDone => true;
 
         public WWW(string url)
         {
@@ -310,11 +305,7 @@ namespace UnityEngine
                 foreach (JsonProperty p in doc.RootElement.EnumerateObject())
                 {
                     FieldInfo f = typeof(T).GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    if (f == null) continue;
-                    object value = f.FieldType == typeof(string)
-                        ? (p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText())
-                        : JsonSerializer.Deserialize(p.Value.GetRawText(), f.FieldType);
-                    f.SetValue(result, value);
+                    f?.SetValue(result, p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText());
                 }
             }
             return result;

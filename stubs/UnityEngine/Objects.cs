@@ -34,11 +34,6 @@ namespace UnityEngine
 
         static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
-            if (original is Component c)
-            {
-                GameObject copy = (GameObject)Clone(c.gameObject, position, rotation);
-                return copy.components_[c.gameObject.components_.IndexOf(c)];
-            }
             if (!(original is GameObject source)) throw new ArgumentException("only game objects are copied here");
             var map = new Dictionary<Object, Object>();
             GameObject clone = CopyTree(source, map);
@@ -117,7 +112,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
 
         public GameObject(string name) : this(name, Vector3.zero, Quaternion.identity, Vector3.one) { }
-        public GameObject() : this("New Game Object") { }
 
         internal GameObject(string name, Vector3 localPosition, Quaternion localRotation, Vector3 localScale)
         {
@@ -253,10 +247,7 @@ namespace UnityEngine
         public GameObject gameObject => gameObject_;
         public Transform transform => gameObject_.transform;
         public override string name { get => gameObject_.name; set => gameObject_.name = value; }
-        public string tag { get => gameObject_.tag; set => gameObject_.tag = value; }
-        public bool CompareTag(string t) => gameObject_.CompareTag(t);
         public T GetComponent<T>() => gameObject_.GetComponent<T>();
-        public void SendMessage(string methodName, object value) => gameObject_.SendMessage(methodName, value);
     }
 
     public class Transform : Component
@@ -267,7 +258,7 @@ namespace UnityEngine
         internal Quaternion localRotation_ = Quaternion.identity;
         internal Vector3 localScale_ = Vector3.one;
 
-        public Transform parent { get => parent_; set => SetParent(value, true); }
+        public Transform parent => parent_;
         public Transform root => parent_ == null ? this : parent_.root;
         public int childCount => children_.Count;
         public Transform GetChild(int index) => children_[index];
@@ -297,12 +288,10 @@ namespace UnityEngine
             set => localRotation_ = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 eulerAngles { set => rotation = Quaternion.Euler(value); }
 
         public void Rotate(Vector3 eulers) { localRotation_ = localRotation_ * Quaternion.Euler(eulers); }
         public void Rotate(Vector3 axis, float angle) { localRotation_ = localRotation_ * Quaternion.AngleAxis(angle, axis); }
-
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
