@@ -71,10 +71,11 @@ public class ArchiveManager
         try
         {
             CurArchive_ = Serializer.Deserialize<Archive>(stream);
-            // A file stamped with another device keeps its key, but all its records are dropped
-            // and the empty list is saved.
+            // A file stamped with another device (or with no key) loses all its records and is
+            // saved again under this device's key.
             if (CurArchive_.UniqueKey != SystemInfo.deviceUniqueIdentifier)
             {
+                CurArchive_.UniqueKey = SystemInfo.deviceUniqueIdentifier;
                 ClearAllArchiveData();
             }
         }

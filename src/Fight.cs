@@ -830,7 +830,7 @@ public class Fight : MonoBehaviour {
             if (FightService.Instance.NowWavesNum == 3 && GuideSys.Instance.Step == 0)
             {
                 Global.Instance.ShowGuideText(26, Global.TextDir.MidTop,false);
-                Global.Instance.ShowGuideHand(RightPackages[GameDef.FortificationType.Peg].FortificationGameobject.transform.position);
+                Global.Instance.ShowGuideHand(RightPackages[GameDef.FortificationType.Peg].FortificationGameobject.transform.position, false);
                 GuideSys.Instance.FinishOneStep();
                 Invoke("GuideSpecialFunction", 4f);
             }
@@ -844,7 +844,7 @@ public class Fight : MonoBehaviour {
                 if(ItemElements[i].Number >0)
                 {
                     GuideSys.Instance.BeginGuide(GuideSys.GuideType.UseItem);
-                    Global.Instance.ShowGuideHand(ItemElements[i].CurrentItem_.transform.position);
+                    Global.Instance.ShowGuideHand(ItemElements[i].CurrentItem_.transform.position, false);
                     GuideSys.Instance.FinishOneStep();
                     Invoke("GuideSpecialFunction", 6f);
                     break;

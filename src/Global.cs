@@ -165,6 +165,7 @@ public class Global : MonoBehaviour {
         if (BottomShowStartTime_ > 0.0001f) {
             ShowDialog();
         }
+        QuitListen();
     }
 
 

@@ -476,6 +476,24 @@ public class PlayerSys
     public void AddChargeCoinNum(int num)
     {
         Archive.AllRechargeCoin += num;
+        // The VIP level rises to the highest tier whose target, the tiers' AllRechargeCoinNum
+        // summed up to it, the total reaches.
+        Dictionary<int, VIPDefine> vips = GlobalConfig.GetVipInfos();
+        foreach (VIPDefine vip in vips.Values)
+        {
+            int target = 0;
+            foreach (VIPDefine tier in vips.Values)
+            {
+                if (tier.Level <= vip.Level)
+                {
+                    target += tier.AllRechargeCoinNum;
+                }
+            }
+            if (Archive.AllRechargeCoin >= target && vip.Level > Archive.VIPLevel)
+            {
+                Archive.VIPLevel = vip.Level;
+            }
+        }
 
         // Every recharge also calls Global.Instance.UnlimitedEnergy.
         Global.Instance.UnlimitedEnergy();

@@ -67,8 +67,13 @@ public class SaveAndEnergyTests
         PlayerSys.Instance.LoadArchieve();
         Assert.Equal((0, 0, 5), (PlayerSys.Instance.GetGoldNum(), PlayerSys.Instance.GetMaxLevel(), PlayerSys.Instance.GetEnergy()));
         Archive kept = Game.ReadSave();
-        Assert.Equal("another-device", kept.UniqueKey);
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, kept.UniqueKey);
         Assert.Equal(0, Assert.Single(kept.DataList).Gold);
+        // Stamped with this device's key, the file keeps what is played after it on the next start.
+        PlayerSys.Instance.ChangeGold(30);
+        ArchiveManager.Instance.ReloadArchive();
+        PlayerSys.Instance.LoadArchieve();
+        Assert.Equal(30, PlayerSys.Instance.GetGoldNum());
 
         // A length-delimited field whose length runs past the end of the file.
         File.WriteAllBytes(Game.SaveFile, new byte[] { 0x0A, 0x7F, 0x01 });

@@ -145,16 +145,7 @@ public class StartScreenTests
         Assert.Equal((0, 0), (PlayerSys.Instance.GetGoldNum(), PlayerSys.Instance.GetAllChargeCoinNum()));
         Assert.Equal("5", Game.Text("Global/Canvas/GameTimes/RemainTimes_"));
 
-        PaymentActivity.AnswerPaid(true);
-        try
-        {
-            Game.Click(Grid + "/CoinItem(Clone)[2]");
-            Game.Wait(0.2f);
-        }
-        finally
-        {
-            PaymentActivity.AnswerPaid(false);
-        }
+        BuyPaid(Grid + "/CoinItem(Clone)[2]");
         Assert.Equal((350, 350), (PlayerSys.Instance.GetGoldNum(), PlayerSys.Instance.GetAllChargeCoinNum()));
         Assert.Equal("350", Game.Text("Global/Canvas/Allmoney/Text"));
         Assert.Equal("OK", Game.Text("Global/Canvas/GameTimes/RemainTimes_"));
@@ -181,6 +172,44 @@ public class StartScreenTests
         Assert.False(Game.Shown(Vip));
         Assert.True(Game.Shown(Grid));
         Assert.True(Game.Shown("Global/Canvas/Allmoney"));
+    }
+
+    [Fact]
+    public void ARechargeReachingATierRaisesTheVipLevelOnThePanelAndTheWeaponBonus()
+    {
+        Game.Fresh();
+        Game.Click("Start/WorldCanvas/BuyButton");
+        BuyPaid(Grid + "/CoinItem(Clone)");
+        Assert.Equal(1, Game.ReadSave().DataList[0].VIPLevel);
+
+        Game.Click("Start/WorldCanvas/Vip");
+        Assert.Equal(("Vip1", "Vip2"), (Game.Sprite(Vip + "/Slider/CurrentLevel/Num"), Game.Sprite(Vip + "/Slider/NextLevel/Num")));
+        Assert.Equal(("60", "190"), (Game.Text(Vip + "/Slider/Diamond/CurrentDia"), Game.Text(Vip + "/Slider/Diamond/NextDia")));
+        Weapon weapon = new Weapon(Def.Direction.Left);
+        Assert.Equal((int)(weapon.WeaponInfo.AttackPower * 1.05f), weapon.VipAttackPower);
+    }
+
+    [Fact]
+    public void BackKeyShowsTheExitNoticeWhichFadesAndASecondPressWhileItShowsQuits()
+    {
+        Game.Fresh();
+        Text notice = Game.At("Global/Canvas/EscapeText").components_.OfType<Text>().First();
+        try
+        {
+            Assert.True(GameHost.Run("key escape", TextWriter.Null));
+            Game.Wait(0.1f);
+            Assert.True(notice.gameObject.activeInHierarchy && notice.color.a > 0.9f);
+            Game.Wait(2);
+            Assert.Equal(0, notice.color.a);
+            // Faded out, the next press shows the notice again instead of quitting.
+            Assert.True(GameHost.Run("key escape", TextWriter.Null));
+            Game.Wait(0.5f);
+            Assert.False(GameHost.Run("key escape", TextWriter.Null));
+        }
+        finally
+        {
+            Engine.QuitRequested = false;
+        }
     }
 
     [Fact]
@@ -226,16 +255,7 @@ public class StartScreenTests
         Game.Click("Global/Canvas/BuyWeaponPanel/SureBuutton");
         Game.Click("Start/WorldCanvas/BuyButton");
         Game.Click(Grid + "/CoinItem(Clone)");
-        PaymentActivity.AnswerPaid(true);
-        try
-        {
-            Game.Click(Grid + "/CoinItem(Clone)[1]");
-            Game.Wait(0.2f);
-        }
-        finally
-        {
-            PaymentActivity.AnswerPaid(false);
-        }
+        BuyPaid(Grid + "/CoinItem(Clone)[1]");
 
         string[] events = TalkingDataGA.Events.Skip(before).ToArray();
         Assert.Contains("OnPurchase 购买体力 5 10", events);
@@ -249,6 +269,21 @@ public class StartScreenTests
 
     private static (string Number, string Sprite, bool Flower, bool Knife) Tile(string path) =>
         (Game.Text(path + "/Level/Text"), Game.Sprite(path + "/Pic"), Game.Shown(path + "/Flower"), Game.Shown(path + "/knife"));
+
+    /// <summary>Buys the coin pack with the payment stand-in answering paid for this purchase only.</summary>
+    private static void BuyPaid(string coinItem)
+    {
+        PaymentActivity.AnswerPaid(true);
+        try
+        {
+            Game.Click(coinItem);
+            Game.Wait(0.2f);
+        }
+        finally
+        {
+            PaymentActivity.AnswerPaid(false);
+        }
+    }
 
     private static void AssertNotEnoughGoldShown()
     {

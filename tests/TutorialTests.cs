@@ -130,7 +130,6 @@ public class TutorialTests
         GameHost.Tap(300, 300);
         Assert.Equal(PlayerGroup.Towards.Left, Facing);
         Assert.False(Hand || Paused);
-        GameHost.Tap(900, 300);
 
         Game.WaitUntil(() => Prompt != null, 20);
         Assert.Equal("Tap the rage button!", Prompt);
@@ -144,10 +143,11 @@ public class TutorialTests
         Assert.Equal("Tap the right half of the screen to turn right.", Prompt);
         Assert.True(Hand && Paused);
         GameHost.Tap(900, 300);
-        Assert.Equal(PlayerGroup.Towards.Right, Facing);
         Assert.Equal((int)GuideSys.Fury.FinishLevel, Step);
         Assert.False(Hand || Paused);
-        GameHost.Tap(300, 300);
+        // Turned right as told, the heroes face the third wave.
+        GameHost.Tap(900, 300);
+        Assert.Equal(PlayerGroup.Towards.Right, Facing);
 
         WinBattle();
         AssertSaved(MoveAndBuild, Fury);
@@ -212,18 +212,20 @@ public class TutorialTests
         Assert.Equal(0, PlayerSys.Instance.GetGoldNum());
         AssertSaved(MoveAndBuild, Fury, Stone, BuyItem);
 
-        // In battle the first wave brings a hand on the bomb that pauses the game; pause and
-        // continue let its 6 s timer end it.
+        // In battle the first wave brings a hand on the bomb, which the game does not pause for;
+        // the bomb can be used and the hand goes 6 s later.
         Game.Click(Play);
         Game.WaitUntil(() => Running == UseItem, 5);
-        Assert.True(Hand && Paused);
-        Game.Click("Fight/Canvas/BackButton");
-        Game.Click("Fight/Canvas/PausePanel/Continue");
+        Assert.True(Hand);
         Assert.False(Paused);
-        Game.Wait(5.5f);
+        Game.Wait(1);
+        Game.Click("Fight/Canvas/ItemPanel/Bg/Grid/Item(Clone)");
+        Assert.Equal(1, PlayerSys.Instance.GetItemNum((int)GameDef.Items.Baby));
+        Game.Wait(4.5f);
         Assert.True(Hand);
         Game.WaitUntil(() => Running == None, 1);
         Assert.False(Hand);
+        WinBattle();
         AssertSaved(MoveAndBuild, Fury, Stone, BuyItem, UseItem);
     }
 
@@ -289,10 +291,11 @@ public class TutorialTests
         Game.WaitUntil(() => Prompt != null, 30);
         Assert.Equal("Use the spike trap on the right.", Prompt);
         Assert.Equal(3, FightService.Instance.NowWavesNum);
-        Assert.True(Hand && Paused);
-        Game.Click("Fight/Canvas/BackButton");
-        Game.Click("Fight/Canvas/PausePanel/Continue");
+        Assert.True(Hand);
+        Assert.False(Paused);
+        Game.Click(RightCards + "[1]");
         Game.Wait(3.5f);
+        Assert.Single(BuildService.Instance.RightDefenceList[GameDef.FortificationType.Peg]);
         Assert.True(Hand);
         Game.WaitUntil(() => Prompt == null, 1);
         Assert.Equal((int)GuideSys.Poison.FinishLevel, Step);
@@ -399,7 +402,6 @@ public class TutorialTests
         ReadyScreen(level, done);
         Game.Click(Play);
         Game.WaitUntil(() => Running == guide && Hand, 5);
-        Assert.True(Paused);
 
         Game.Click("Fight/Canvas/BackButton");
         Game.Click("Fight/Canvas/PausePanel/BackBtn");

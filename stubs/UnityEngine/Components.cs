@@ -20,7 +20,17 @@ namespace UnityEngine
         public static string streamingAssetsPath { get; set; } = "StreamingAssets";
         public static string persistentDataPath { get; set; } = ".";
         public static string productName { get; set; } = "Game";
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        /// <summary>The machine's UI language: Chinese in Traditional script or of TW/HK/MO is ChineseTraditional.</summary>
+        public static SystemLanguage systemLanguage { get; set; } = LanguageOf(System.Globalization.CultureInfo.CurrentUICulture);
+
+        static SystemLanguage LanguageOf(System.Globalization.CultureInfo culture)
+        {
+            string[] parts = culture.Name.Split('-');
+            if (parts[0] == "en") return SystemLanguage.English;
+            if (parts[0] != "zh") return SystemLanguage.Unknown;
+            return parts.Skip(1).Any(p => p == "Hant" || p == "TW" || p == "HK" || p == "MO")
+                ? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
+        }
         public static int targetFrameRate { get; set; } = -1;
         /// <summary>Ends the host's loop after this frame, once OnApplicationQuit has been sent.</summary>
         public static void Quit() { Engine.QuitRequested = true; }
