@@ -81,6 +81,30 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void ARunnerAtTheFrontWallStrikesTheWallAndNotTheHeroBehindIt()
+    {
+        Play(4, 4);
+        Game.Click(Card("Right", 0));
+        TapLeftHalf(); // nobody shoots the right side
+        Game.WaitUntil(() => Battle.RightEnemys.Count == 2, 15);
+        Enemy runner = Battle.RightEnemys.Single(e => e.EnemyInfo.EnemyResourceID == "Runner");
+        Game.WaitUntil(() => runner.EnemyStateMachine.CurrentState == StrikeState.Instance, 12);
+        Fortification wall = Build.RightFortificationList.Peek();
+        float heroHp = RightHero.PlayerNowHp;
+        int wallHp = wall.NowHP, strikes = 0;
+        for (int frame = 0; frame < 90; frame++)
+        {
+            Game.Wait(GameHost.Step);
+            if (wall.NowHP == wallHp) continue;
+            Assert.Equal(wallHp - runner.EnemyInfo.AttackPower, wall.NowHP);
+            wallHp = wall.NowHP;
+            strikes++;
+        }
+        Assert.InRange(strikes, 2, 3);
+        Assert.Equal(heroHp, RightHero.PlayerNowHp);
+    }
+
+    [Fact]
     public void HeroesShootTheNearestEnemyInRangeAndItsGoldAddsToTheResource()
     {
         Play(8, 8);
@@ -268,9 +292,11 @@ public class BattleTests : IDisposable
         Game.Wait(6.1f);
         Enemy flyer = Battle.RightEnemys.Single();
         Assert.Equal(EnemyType.AirForce, flyer.EnemyInfo.EnemyType);
+        PlayerGroup.Towards facing = Battle.Rolegroup.NowToward;
         Game.TapOn(flyer.EnemyGameobject.transform.position);
         Assert.Same(flyer, Battle.RightChoiceEnemy);
         Assert.True(flyer.IsChoice);
+        Assert.Equal(facing, Battle.Rolegroup.NowToward);
         Game.TapOn(flyer.EnemyGameobject.transform.position);
         Assert.Null(Battle.RightChoiceEnemy);
         Assert.False(flyer.IsChoice);
