@@ -48,8 +48,8 @@ public static class GameHost
             new GameObject("End").AddComponent<EndSceneUI>();
         });
         // What the enemy prefabs held: the flyer is tagged AirForce, the runner has no bullet and strikes.
-        Resources.Load<GameObject>("Enemy/Model/Flyer").tag = Def.Tag.AirForce;
-        Resources.Load<GameObject>("Enemy/Model/Runner").GetComponent<EnemyModelDefine>().Bullet = null;
+        Resources.Load<GameObject>(Def.ResourcePath.EnemyModel + "Flyer").tag = Def.Tag.AirForce;
+        Resources.Load<GameObject>(Def.ResourcePath.EnemyModel + "Runner").GetComponent<EnemyModelDefine>().Bullet = null;
 
         var global = new GameObject("Global");
         // The VIP panel lists one row per child of this object.
