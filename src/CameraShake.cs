@@ -29,13 +29,21 @@ public class CameraShake : MonoBehaviour
     }
     public void Shake()
     {
-        // The rest position is captured at the moment Shake is called.
+        // A shake still running is stopped first, so the rest position is captured with the
+        // camera back on its origin.
+        StopShake();
         originPosition = transform.position;
         NowShakeIntensity = shake_intensity;
         shakeTask = new Task(ShakeCamera(), Task.Type.Local, true);
     }
     public void StopShake()
     {
-        shakeTask.Stop();
+        // Only a shake still running is stopped, and the camera is put back on its origin.
+        if (shakeTask != null && NowShakeIntensity > 0)
+        {
+            shakeTask.Stop();
+            NowShakeIntensity = 0;
+            transform.position = new Vector3(originPosition.x, originPosition.y, transform.position.z);
+        }
     }
 }

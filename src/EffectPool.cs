@@ -62,6 +62,7 @@ public class EffectPool
                     // Keeps the pooled object's own z and takes only x and y from the position.
                     loc_transform.position = new Vector3(position.x, position.y, loc_transform.position.z);
                     emission.enabled = true;
+                    gameObject.SetActive(true);
                     return gameObject;
                 }
             }
@@ -102,9 +103,9 @@ public class EffectPool
                 }
                 else
                 {
-                    // This deactivates objects but leaves emission as it is, so GetGameObject may
-                    // hand back an inactive object.
+                    // Deactivated and marked free; GetGameObject activates it again on reuse.
                     item.Value[i].SetActive(false);
+                    ReleaseGameObject(item.Value[i]);
                 }
             }
         }

@@ -47,9 +47,12 @@ public class EnemyStateMachine : StateMachine<Enemy>
         Owner_.BuffEffect();
         if (Owner_.NowMoveSpeed <= 0)
         {
-            // Unlike the other branches this is unguarded, so DizzyState exits and re-enters every
-            // frame while speed stays at or below zero.
-            ChangeState(DizzyState.Instance);
+            // Guarded like the other branches, so DizzyState is entered once while speed stays at
+            // or below zero.
+            if (CurrentState != DizzyState.Instance)
+            {
+                ChangeState(DizzyState.Instance);
+            }
             return;
         }
 
@@ -82,7 +85,7 @@ public class EnemyStateMachine : StateMachine<Enemy>
         if (Owner_.Dir == Def.Direction.Left)
         {
             // Tapping the already-marked enemy clears the mark; tapping another replaces the
-            // side's target without clearing the old enemy's IsChoice flag.
+            // side's target and clears the old enemy's IsChoice flag.
             if (FightService.Instance.LeftChoiceEnemy != null && FightService.Instance.LeftChoiceEnemy == Owner_)
             {
                 Owner_.IsChoice = false;
@@ -90,6 +93,10 @@ public class EnemyStateMachine : StateMachine<Enemy>
             }
             else
             {
+                if (FightService.Instance.LeftChoiceEnemy != null)
+                {
+                    FightService.Instance.LeftChoiceEnemy.IsChoice = false;
+                }
                 Owner_.IsChoice = true;
                 FightService.Instance.LeftChoiceEnemy = Owner_;
             }
@@ -103,6 +110,10 @@ public class EnemyStateMachine : StateMachine<Enemy>
             }
             else
             {
+                if (FightService.Instance.RightChoiceEnemy != null)
+                {
+                    FightService.Instance.RightChoiceEnemy.IsChoice = false;
+                }
                 Owner_.IsChoice = true;
                 FightService.Instance.RightChoiceEnemy = Owner_;
             }

@@ -973,8 +973,9 @@ public class Fight : MonoBehaviour {
             // Spreads the remaining gap between the shown and real gold over the time left, so the
             // counter lands on the real value near the end of the 2 seconds. For example, a gap of
             // 100 with deltaTime 0.02 and 1 s left adds (int)(100*0.02/1) = 2. The cast truncates,
-            // so small gaps can add 0 on a frame.
-            int addResource = (int)((BuildService.Instance.Resource - NowShowResourceNum) * Time.deltaTime / (maxTime - duringTime));
+            // so small gaps can add 0 on a frame. The time left is at least one frame, so the last
+            // pass adds the whole gap.
+            int addResource = (int)((BuildService.Instance.Resource - NowShowResourceNum) * Time.deltaTime / Mathf.Max(maxTime - duringTime, Time.deltaTime));
             int nextNum = NowShowResourceNum + addResource;
             // Never shows more than the real amount. Once the next step would reach or pass it,
             // the display snaps to the real value.
@@ -1054,12 +1055,12 @@ public class Fight : MonoBehaviour {
     }
 
     /// <summary>
-    /// Shows the player's stored gold. GetResourceEvent writes the battle resource into the same
-    /// text.
+    /// The player's stored gold changed; the text keeps showing the battle resource, as
+    /// GetResourceEvent writes it.
     /// </summary>
     public void UpdtaeCoin()
     {
-        Gold_.text = PlayerSys.Instance.GetGoldNum().ToString();
+        Gold_.text = BuildService.Instance.Resource.ToString();
     }
     /// <summary>
     /// Called by Invoke after a delay. Each branch acts only if the guide is still on the expected

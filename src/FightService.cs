@@ -332,11 +332,11 @@ public class FightService
         }
 
         //添加判断结束
-        if (NowTrueWavesNum >= NowLevel.EnemyGroupID.Count &&
+        if (NowTrueWavesNum >= NowLevel.EnemyGroupID.Count && NowWavesNum >= AllWavesNum &&
             LeftEnemys.Count <= 0 && RightEnemys.Count <= 0)
         {
-            // Victory needs every entry spawned and both lists empty. It is checked on each
-            // removal.
+            // Victory needs every entry spawned on both its sides and both lists empty. It is
+            // checked on each removal.
             Win();
         }
     }

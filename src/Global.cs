@@ -390,7 +390,6 @@ public class Global : MonoBehaviour {
             }
             UnLimited_.SetActive(false);
             RemainTimes_.gameObject.SetActive(true);
-            BuyEnergy.SetActive(true);
             RemainTimes_.text = PlayerSys.Instance.GetEnergy().ToString();
         }
     }

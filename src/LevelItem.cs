@@ -77,7 +77,7 @@ public class LevelItem
         {
             // Energy is only checked once the FortificationDetails guide is complete, so players
             // still in the guides can start with no energy.
-            if (!PlayerSys.Instance.IscompleteGuide(GuideSys.GuideType.FortificationDetails) && PlayerSys.Instance.GetEnergy() <= 0)
+            if (PlayerSys.Instance.IscompleteGuide(GuideSys.GuideType.FortificationDetails) && PlayerSys.Instance.GetEnergy() <= 0)
             {
                 Global.Instance.ShowNoEnergy();
                 return;

@@ -56,8 +56,8 @@ public class LevelPanel
         levelAllCount = GlobalConfig.GetLevelCount();//获取当前关卡的总数目
         // One past the highest finished level, which is the level the player should play next.
         PassLevelCount_ = PlayerSys.Instance.GetMaxLevel() + 1;//拥有的关卡数目
-        // Integer division: 25 levels gives 2 pages.
-        PageCount_ = levelAllCount/EACH_PAGE_LEVEL_COUNT;//总页数
+        // Rounded up, so a partial last page counts: 25 levels gives 3 pages.
+        PageCount_ = (levelAllCount + EACH_PAGE_LEVEL_COUNT - 1)/EACH_PAGE_LEVEL_COUNT;//总页数
         LevelPanel_ = levelpanelTrans.gameObject;
         PreBtn_ = levelpanelTrans.Find("PreBtn").GetComponent<Button>();
         NextBtn_ = levelpanelTrans.Find("NextBtn").GetComponent<Button>();
@@ -113,7 +113,7 @@ public class LevelPanel
         // Opens on the first page whose last level is at or above the next level to play. For
         // example, with next level 15 it opens page index 1 (levels 11–20). If no page matches,
         // SelectPageIndex keeps its current value.
-        for (int i = 0; i < levelAllCount/EACH_PAGE_LEVEL_COUNT; i++)
+        for (int i = 0; i < PageCount_; i++)
         {
             if (PassLevelCount_ <= (i + 1) * EACH_PAGE_LEVEL_COUNT)
             {

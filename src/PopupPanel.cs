@@ -228,6 +228,8 @@ public class PopupPanel {
         FortificationUpgradeIndroduce_.transform.parent.gameObject.SetActive(true);
         IconImage_.gameObject.SetActive(true);
         FortificationEffect_.SetActive(false);
+        Start1_.SetActive(false);
+        Start2_.SetActive(false);
         Arrow1_.SetActive(false);
         Arrow2_.SetActive(false);
     }
@@ -548,6 +550,7 @@ public class PopupPanel {
                 ItemEffect_.transform.localScale = Vector3.one;
                 Global.Instance.ShowAllmoney();
                 Global.Instance.SetEnergyActive( true );
+                CanClose_ = false;
             }
         }
     }

@@ -136,10 +136,10 @@ public class SDKControl : MonoBehaviour {
     {
         if (pauseStatus)
         {
-            TalkingDataGA.OnStart("YOUR_TALKINGDATA_APP_ID", "辣椒包月");
+            TalkingDataGA.OnEnd();
         }
         else {
-            TalkingDataGA.OnEnd();
+            TalkingDataGA.OnStart("YOUR_TALKINGDATA_APP_ID", "辣椒包月");
         }
     }
 

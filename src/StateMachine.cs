@@ -22,9 +22,8 @@ public abstract class StateMachine<Owner> : MonoBehaviour
     {
         this.Owner_ = owner;
         SetDefaultToCurrent();
-        // Passes the default state as both old and new, so it gets OnExit before OnEnter on first
-        // setup.
-        ChangeState(this.CurrentState);
+        // The default state is only entered: it was never entered before, so it gets no OnExit.
+        this.CurrentState.OnEnter(Owner_);
     }
 
     /// <summary>

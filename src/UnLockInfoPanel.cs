@@ -165,12 +165,12 @@ using GameDef;
                 Fortification_.SetActive(false);
                 Item_.SetActive(false);
                 WeaponGo_.SetActive(true);
-                // WeaponKey_ is a series key, and the same key is used to look up WeaponGroups for
-                // the left and right sprites.
+                // WeaponKey_ is a series key; the series' Group looks up WeaponGroups for the left
+                // and right sprites.
                 InfoLocalizer_.Apply(WeaponSeris[WeaponKey_].Introduce);
                 NameLocalizer_.Apply(WeaponSeris[WeaponKey_].NameId);
-                LeftImage_.sprite = SpriteManager.Instance.GetSprite(Weapons[WeaponGroups[WeaponKey_].LeftID].WeaponResource);
-                RightImage_.sprite = SpriteManager.Instance.GetSprite(Weapons[WeaponGroups[WeaponKey_].RightID].WeaponResource);
+                LeftImage_.sprite = SpriteManager.Instance.GetSprite(Weapons[WeaponGroups[WeaponSeris[WeaponKey_].Group].LeftID].WeaponResource);
+                RightImage_.sprite = SpriteManager.Instance.GetSprite(Weapons[WeaponGroups[WeaponSeris[WeaponKey_].Group].RightID].WeaponResource);
                 // The lock-to-unlock animation runs as a coroutine, so the method returns before
                 // the unlock animation starts.
                 new Task(PlayWeaponAnim(), Task.Type.Local, true);

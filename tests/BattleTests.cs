@@ -306,6 +306,22 @@ public class BattleTests : IDisposable
         Game.WaitUntil(() => flyer.NowHP <= 0, 6);
         Game.Wait(0.1f);
         Assert.Null(Battle.RightChoiceEnemy);
+
+        // Marking a second flyer on the same side unmarks the first, so the first one's death
+        // leaves the second one the target.
+        Play(8, 8);
+        TapLeftHalf(); // nobody shoots the right side
+        Game.WaitUntil(() => Battle.NowWavesNum == 3, 24);
+        Enemy first = Battle.RightEnemys.First(e => e.EnemyInfo.EnemyType == EnemyType.AirForce);
+        Enemy second = Battle.RightEnemys.Last(e => e.EnemyInfo.EnemyType == EnemyType.AirForce);
+        Game.TapOn(first.EnemyGameobject.transform.position);
+        Game.WaitUntil(() => GameHost.ScreenPoint(second.EnemyGameobject.transform.position).x < 1200, 12);
+        Game.TapOn(second.EnemyGameobject.transform.position);
+        Assert.Same(second, Battle.RightChoiceEnemy);
+        Assert.False(first.IsChoice);
+        first.ChangeHp(-first.NowHP);
+        Game.Wait(0.1f);
+        Assert.Same(second, Battle.RightChoiceEnemy);
     }
 
     [Fact]
@@ -366,6 +382,16 @@ public class BattleTests : IDisposable
         Assert.True(Game.Shown("End/Canvas/Win"));
         Assert.False(Game.Shown("End/Canvas/Lose"));
         Assert.Equal(gold + 30, PlayerSys.Instance.GetGoldNum());
+
+        // Level 6's last entry spawns its right side, then its left side 2 s later: a bomb that
+        // clears the field in between does not win.
+        Play(6, 6, () => PlayerSys.Instance.ChangeItemNum(1, 1));
+        Game.WaitUntil(() => Battle.NowWavesNum == 3, 16);
+        Game.Click(Bomb);
+        Game.WaitUntil(() => Battle.LeftEnemys.Count + Battle.RightEnemys.Count == 0, 1.5f);
+        Game.Wait(0.1f);
+        Assert.Equal((FightService.Status.Fight, false), (Battle.FightStatus, Battle.LastFightIsVictory));
+        Game.WaitUntil(() => Battle.LeftEnemys.Count == 2, 1);
     }
 
     [Fact]

@@ -169,6 +169,13 @@ public class SaveAndEnergyTests
         Assert.Equal(("Not enough gold", true), (notice.text, notice.gameObject.activeInHierarchy && notice.color.a > 0.95f));
         Assert.True(Game.Shown("Global/Canvas/ShopPanel/Bg/Grid"));
         Assert.Equal((95, 49), (PlayerSys.Instance.GetEnergy(), PlayerSys.Instance.GetGoldNum()));
+
+        // At 99 energy or more the buy button is hidden when the energy bar shows again.
+        Game.Fresh();
+        for (int i = 0; i < 19; i++) PlayerSys.Instance.AddEnery();
+        Game.Click("Start/WorldCanvas/LevelButton");
+        Assert.True(Game.Shown(Energy));
+        Assert.False(Game.Shown(Energy + "/AddEnergy"));
     }
 
     [Fact]
@@ -183,6 +190,17 @@ public class SaveAndEnergyTests
         Assert.Equal("NoEnegyShow_ani", Game.AnimatorState(Energy + "/NoEnegyShow"));
         Assert.True(Game.Shown("Fight/CanvasHUD/Play"));
         Assert.Equal(FightService.Status.Ready, FightService.Instance.FightStatus);
+
+        // After the guides, a level tile with no energy shows the notice and stays on the level select.
+        SceneControl.ChangeScene(SceneControl.SceneStatus.Start);
+        Game.Wait(0.2f);
+        Game.At(Energy + "/NoEnegyShow").SetActive(false);
+        Game.Click("Start/WorldCanvas/LevelButton");
+        Game.Click(FirstPage + "/0");
+        Game.Wait(0.2f);
+        Assert.True(Game.Shown(Energy + "/NoEnegyShow"));
+        Assert.NotNull(Game.At("Start"));
+        Assert.Null(Game.At("Fight"));
     }
 
     private static string RunHost(string root, string save, params string[] commands)

@@ -14,15 +14,17 @@ namespace ProtoBuf.Serializers
         }
         public override void Write(object value, ProtoWriter dest)
         {
-            // A Uri is stored as its AbsoluteUri string through the tail serializer. A relative
-            // Uri has no AbsoluteUri and throws here.
-            Tail.Write(((Uri)value).AbsoluteUri, dest);
+            // An absolute Uri is stored as its AbsoluteUri string through the tail serializer; a
+            // relative Uri, which has no AbsoluteUri, as its original string.
+            Uri uri = (Uri)value;
+            Tail.Write(uri.IsAbsoluteUri ? uri.AbsoluteUri : uri.OriginalString, dest);
         }
         public override object Read(object value, ProtoReader source)
         {
             string s = (string)Tail.Read(null, source);
-            // An empty stored string comes back as null rather than being parsed as a Uri.
-            return s.Length == 0 ? null : new Uri(s);
+            // An empty stored string comes back as null rather than being parsed as a Uri; a
+            // relative string comes back as a relative Uri.
+            return s.Length == 0 ? null : new Uri(s, UriKind.RelativeOrAbsolute);
         }
     }
 }
