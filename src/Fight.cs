@@ -1055,12 +1055,11 @@ public class Fight : MonoBehaviour {
     }
 
     /// <summary>
-    /// The player's stored gold changed; the text keeps showing the battle resource, as
-    /// GetResourceEvent writes it.
+    /// The player's stored gold changed; the text keeps showing the battle resource.
     /// </summary>
     public void UpdtaeCoin()
     {
-        Gold_.text = BuildService.Instance.Resource.ToString();
+        GetResourceEvent();
     }
     /// <summary>
     /// Called by Invoke after a delay. Each branch acts only if the guide is still on the expected
