@@ -86,12 +86,12 @@ public class Bullet: MonoBehaviour {
     private void ShowHurtEffect() {
         // Only role bullets leave a hit effect; enemy bullets vanish with none.
         if (attackerType_ == Def.FighterType.Role) { //判断攻击者是用来
-            GameObject BulletObjectz = GameObjectPool.Instance.GetGameObject(Attacker_.GetHitEffect(),
+            GameObject hitEffect = GameObjectPool.Instance.GetGameObject(Attacker_.GetHitEffect(),
                                            BulletObject.transform.position,
                                            Quaternion.Euler(Dir.x > 0 ? Def.REVERSE : Vector3.zero),
                                                                              false);
 
-            Fight.Instance.SetParent(BulletObjectz, Fight.GameObjectType.Effect);
+            Fight.Instance.SetParent(hitEffect, Fight.GameObjectType.Effect);
 
         }
     }

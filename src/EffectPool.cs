@@ -58,9 +58,9 @@ public class EffectPool
                 var emission = gameObject.transform.Find("SFX").GetComponent<ParticleSystem>().emission;
                 if (!emission.enabled)
                 {
-                    var loc_transform = gameObject.transform;
+                    var effectTransform = gameObject.transform;
                     // Keeps the pooled object's own z and takes only x and y from the position.
-                    loc_transform.position = new Vector3(position.x, position.y, loc_transform.position.z);
+                    effectTransform.position = new Vector3(position.x, position.y, effectTransform.position.z);
                     emission.enabled = true;
                     gameObject.SetActive(true);
                     return gameObject;

@@ -34,7 +34,7 @@ public class EndSceneUI : MonoBehaviour
     /// Field initializer runs at construction, before Awake, so LastFightLevel must already be set
     /// by then.
     /// </summary>
-    private GameDef.LevelDefine Levels = GlobalConfig.GetProtoLevelById(FightService.Instance.LastFightLevel);
+    private GameDef.LevelDefine LevelDefine_ = GlobalConfig.GetProtoLevelById(FightService.Instance.LastFightLevel);
 
     void Awake()
     {
@@ -103,7 +103,7 @@ public class EndSceneUI : MonoBehaviour
     /// </summary>
     void GameWin()
     {
-        AllCoin_.text = Levels.CoinRewords.ToString();
+        AllCoin_.text = LevelDefine_.CoinRewords.ToString();
         PlayerSys.Instance.ChangeGold(GlobalConfig.GetProtoLevelById(Level_).CoinRewords);
         TDGAVirtualCurrency.OnReward(GlobalConfig.GetProtoLevelById(Level_).CoinRewords, "过关奖励");
 

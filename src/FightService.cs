@@ -247,12 +247,12 @@ public class FightService
 
         // Subtracted four times per tick, so timeScale drops from 1.0 to the 0.2 floor in a
         // quarter of the ticks. For 100 ticks that is 0.032 per tick, reaching 0.2 after 25 ticks.
-        float timescale1 = 0.8f / (Rolegroup.LeftRole.modelDefine_.DeadAnimationTime / 0.01f);
+        float timeScaleStep = 0.8f / (Rolegroup.LeftRole.modelDefine_.DeadAnimationTime / 0.01f);
 
         for (float i = 0; i < Rolegroup.LeftRole.modelDefine_.DeadAnimationTime; i += 0.01f)
         {
-            if (Time.timeScale - timescale1 * 4 >= 0.2f)
-                Time.timeScale -= timescale1 * 4;
+            if (Time.timeScale - timeScaleStep * 4 >= 0.2f)
+                Time.timeScale -= timeScaleStep * 4;
             else
                 Time.timeScale = 0.2f;
 
@@ -277,14 +277,14 @@ public class FightService
     {
         float alpha = 1.0f / (Rolegroup.LeftRole.modelDefine_.DeadAnimationTime / 0.01f);
 
-        float timescale1 = 0.8f / (Rolegroup.LeftRole.modelDefine_.DeadAnimationTime / 0.01f);
+        float timeScaleStep = 0.8f / (Rolegroup.LeftRole.modelDefine_.DeadAnimationTime / 0.01f);
 
         // Physics runs with a 0.001 s fixed step while the slowdown plays.
         Time.fixedDeltaTime = 0.001f;
         for (float i = 0; i < Rolegroup.LeftRole.modelDefine_.DeadAnimationTime; i += 0.01f)
         {
-            if (Time.timeScale - timescale1 * 4 >= 0.2f)
-                Time.timeScale -= timescale1 * 4;
+            if (Time.timeScale - timeScaleStep * 4 >= 0.2f)
+                Time.timeScale -= timeScaleStep * 4;
             else
                 Time.timeScale = 0.2f;
 

@@ -20,7 +20,7 @@ public class FirstBuyPanel
         GoShopBtn_ = trans.Find("GoShopBtn").gameObject;
         Utility.AddButtonListener(GoShopBtn_.transform, OnGoShopBtnClick);
         CloseByClickSceen_ = trans.Find("Close").gameObject;
-        Utility.AddButtonListener(CloseByClickSceen_.transform, OnClickBtnClick);
+        Utility.AddButtonListener(CloseByClickSceen_.transform, OnCloseBtnClick);
         // Reward amount shown on the panel, displayed as "+300".
         Reword_ = 300;
     }
@@ -44,7 +44,7 @@ public class FirstBuyPanel
         Panel_.SetActive(false);
     }
 
-    private void OnClickBtnClick()
+    private void OnCloseBtnClick()
     {
         Panel_.SetActive(false);
     }

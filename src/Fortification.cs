@@ -100,11 +100,11 @@ public class Fortification  {
             return;
         }
         //播放爆炸效果
-        GameObject BuildEffect = GameObjectPool.Instance.GetGameObject(
+        GameObject destroyEffect = GameObjectPool.Instance.GetGameObject(
                      Resources.Load<GameObject>("Effects/" + FortificationInfo.DestroyEffectsName),
                                         FortificationGameobject.transform.position, Quaternion.identity);
 
-        Fight.Instance.SetParent(BuildEffect, Fight.GameObjectType.Effect);
+        Fight.Instance.SetParent(destroyEffect, Fight.GameObjectType.Effect);
 
         if (FortificationInfo.Type == GameDef.FortificationType.Building) { //如果是建筑
             AudioControl.Instance.PlaySound(AudioControl.SounType.BoxDead);

@@ -131,7 +131,7 @@ public class Global : MonoBehaviour {
         DontDestroyOnLoad(gameObject);
     }
 
-    private void CreatAidopCpmtrol() {
+    private void CreateAudioControl() {
         AudioSource audio = transform.Find("Canvas/Audio").GetComponent<AudioSource>();
         audio.gameObject.SetActive(true);
         AudioSource sound = transform.Find("Canvas/Sound").GetComponent<AudioSource>();
@@ -156,7 +156,7 @@ public class Global : MonoBehaviour {
         while (GameInitializer.Instance.InitTask.Running) {
             yield return null;
         }
-        CreatAidopCpmtrol();
+        CreateAudioControl();
         CoinPanel_.InitItems();
         SceneControl.ChangeScene(SceneControl.SceneStatus.Start);
     }

@@ -36,12 +36,12 @@ public static class GlobalConfig{
 			filePath = Application.streamingAssetsPath;
 		using (WWW www = new WWW(filePath + "/config.bytes")) {
 			float startTime = Time.time;
-			float endtTime = startTime + WaitLoadTime;
+			float endTime = startTime + WaitLoadTime;
 			// The bar fills over a fixed WaitLoadTime (0.5 s) before the download is awaited, so
 			// it reaches 1 by time, not by bytes; at 0.25 s elapsed it shows 0.25/0.5 = 0.5.
-			while((Time.time - startTime) / (endtTime - startTime) < 1)
+			while((Time.time - startTime) / (endTime - startTime) < 1)
 			{
-				Global.Instance.ShowProgress((Time.time - startTime) / (endtTime - startTime));
+				Global.Instance.ShowProgress((Time.time - startTime) / (endTime - startTime));
 				yield return null;
 			}
 			

@@ -94,13 +94,13 @@ public class LevelPanel
         GameObject temp = GameObject.Instantiate(PagePrefab_);
         Utility.AddChild(PagePos_.gameObject, temp, false);
 
-        List<LevelItem> newLeveItemlList = new List<LevelItem>();
+        List<LevelItem> newLevelItemList = new List<LevelItem>();
         for (int i = 0; i < EACH_PAGE_LEVEL_COUNT; i++)
         {
             // The page prefab's slots must be children named "0" to "9".
-            newLeveItemlList.Add(new LevelItem(temp.transform.Find(i.ToString())));
+            newLevelItemList.Add(new LevelItem(temp.transform.Find(i.ToString())));
         }
-        AllLevels.Add(newLeveItemlList);
+        AllLevels.Add(newLevelItemList);
 
         Animators.Add(temp.GetComponent<Animator>());
     }

@@ -215,13 +215,13 @@ public class PlayerSys
         return Utility.CompareBinary(Archive.WeaponLockStatus, id);
     }
 
-    public void UnLockWeapon(int roleId)
+    public void UnLockWeapon(int weaponGroupId)
     {
         // All weapon ids share the single int WeaponLockStatus. The file is written only when the
         // id was not already set.
-        if (!Utility.CompareBinary(Archive.WeaponLockStatus, roleId))
+        if (!Utility.CompareBinary(Archive.WeaponLockStatus, weaponGroupId))
         {
-            Archive.WeaponLockStatus = Utility.AddBinary(Archive.WeaponLockStatus, roleId);
+            Archive.WeaponLockStatus = Utility.AddBinary(Archive.WeaponLockStatus, weaponGroupId);
 
             ArchiveManager.Instance.SaveArchive();
         }

@@ -313,9 +313,9 @@ public class PopupPanel {
             CanUpgrade_ = true;
             UpgradeLocalizer_.Apply( CanUpgradeIndex_ );
            
-            Color NotCanUpgradeColor = new Color( 0 / 255.0f, 255 / 255.0f, 0 / 255.0f );
-            FortificationUpgradeIndroduce_.color = NotCanUpgradeColor;
-            Pass_.color = NotCanUpgradeColor;
+            Color CanUpgradeColor = new Color( 0 / 255.0f, 255 / 255.0f, 0 / 255.0f );
+            FortificationUpgradeIndroduce_.color = CanUpgradeColor;
+            Pass_.color = CanUpgradeColor;
         }
         //引导二步部分
         if ( GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.FortificationDetails && GuideSys.Instance.Step == 2 ) {

@@ -16,8 +16,8 @@ public static class SceneControl {
     /// The enum name is used as the scene name, so each value must match a scene in the build
     /// settings.
     /// </summary>
-    public static void ChangeScene(SceneStatus ceneStatus) {
-        switch (ceneStatus)
+    public static void ChangeScene(SceneStatus sceneStatus) {
+        switch (sceneStatus)
         { 
             case SceneStatus.Start:
                 break; 
@@ -56,6 +56,6 @@ public static class SceneControl {
         // Local tasks are stopped before loading; global tasks such as music fades keep running
         // across the scene change.
         TaskManager.StopAllLocalTasks();
-        SceneManager.LoadScene(ceneStatus.ToString());
+        SceneManager.LoadScene(sceneStatus.ToString());
     }
 }

@@ -22,7 +22,7 @@ public class VipItem
 
     private int VipLevel_;
 
-    private Color Yield_;
+    private Color Yellow_;
     private Color Blue_;
     private Color Orange_;
     Dictionary<int, VIPDefine> VipDefines = new Dictionary<int, VIPDefine>();
@@ -45,7 +45,7 @@ public class VipItem
         DiamondTitle_ = trans.Find("Diamond/Text").GetComponent<Text>();
 
         Blue_ = new Color32(129, 248, 255, 255);
-        Yield_ = new Color32(255, 255, 104, 255);
+        Yellow_ = new Color32(255, 255, 104, 255);
         Orange_ = new Color32(251, 213, 3, 255);
         Init();
 
@@ -102,8 +102,8 @@ public class VipItem
         if (VipLevel_<=num )
         {
 
-            TitleTextColor(Yield_);
-            NumColor(Yield_);
+            TitleTextColor(Yellow_);
+            NumColor(Yellow_);
  
         }
         else

@@ -25,7 +25,7 @@ public class WeaponItem
     private Text _Price;
     private int _VipLevel;
     private GameObject _ButtonGo;
-    private Image _VipSlider;
+    private Image _PowerSlider;
     private Dictionary<int, WeaponGroupDefine> _WeaponGroups = new Dictionary<int, WeaponGroupDefine>();
     private Dictionary<int, WeaponDefine> _Weapons = new Dictionary<int, WeaponDefine>();
     private Dictionary<int, VIPDefine> _Vips = new Dictionary<int, VIPDefine>();
@@ -58,7 +58,7 @@ public class WeaponItem
 
 
         //威力
-        _VipSlider = trans.Find("Power/BaseImage").GetComponent<Image>();
+        _PowerSlider = trans.Find("Power/BaseImage").GetComponent<Image>();
         _ButtonGo = trans.Find("Status").gameObject;
         Utility.AddButtonListener(_ButtonGo.transform, () => { OnButtonClick(_WeaponGroupID); });
         _VipLevel = PlayerSys.Instance.GetVipLevel();
@@ -68,11 +68,11 @@ public class WeaponItem
     public void Init()
     {
 
-        WeaponGroupDefine weaponDefine = GlobalConfig.GetProtoWeaponGroupDefineById(_WeaponGroupID);
+        WeaponGroupDefine weaponGroupDefine = GlobalConfig.GetProtoWeaponGroupDefineById(_WeaponGroupID);
 
-        _LeftWeaPonPic.sprite = SpriteManager.Instance.GetSprite(_Weapons[weaponDefine.LeftID].WeaponResource);
+        _LeftWeaPonPic.sprite = SpriteManager.Instance.GetSprite(_Weapons[weaponGroupDefine.LeftID].WeaponResource);
         _LeftWeaPonPic.SetNativeSize();
-        _RightWeaponPic.sprite = SpriteManager.Instance.GetSprite(_Weapons[weaponDefine.RightID].WeaponResource);
+        _RightWeaponPic.sprite = SpriteManager.Instance.GetSprite(_Weapons[weaponGroupDefine.RightID].WeaponResource);
         _RightWeaponPic.SetNativeSize();
         _NameLocalizer_.Apply(_WeaponGroups[_WeaponGroupID].NameId);
         _IntroduceLocalizer_.Apply(_WeaponGroups[_WeaponGroupID].Introduce);
@@ -96,7 +96,7 @@ public class WeaponItem
     void SetPowerInfo() 
     {
         // Power is scaled against MAX_POWER, e.g. power 15 fills 15/20 = 0.75.
-        _VipSlider.fillAmount = _WeaponGroups[_WeaponGroupID].Power/(float)MAX_POWER;
+        _PowerSlider.fillAmount = _WeaponGroups[_WeaponGroupID].Power/(float)MAX_POWER;
     }
     
     //按钮点击事件

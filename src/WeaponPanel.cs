@@ -57,9 +57,9 @@ public class WeaponPanel
     public void InitWeaponPanel()
     {
         _WeaponPanel.SetActive(true);
-        InitWeaponGroupGroupInfo();
+        InitWeaponSeriesInfo();
         InitPage();
-        // _SelectPageIndex was set by InitWeaponGroupGroupInfo, so the page holding the equipped
+        // _SelectPageIndex was set by InitWeaponSeriesInfo, so the page holding the equipped
         // group slides in first.
         _AllPages[_SelectPageIndex].GetComponent<Animator>().Play(Def.AnimationName.WEAPON_RIGHT_MID);
 
@@ -76,7 +76,7 @@ public class WeaponPanel
     /// Picks the start page from the series whose groups contain the equipped group; Group is
     /// 1-based, so Group 3 gives index 2. If no series matches, the previous index is kept.
     /// </summary>
-    private void InitWeaponGroupGroupInfo()
+    private void InitWeaponSeriesInfo()
     {
         _WeaponSeries.Clear();
         var wss = PlayerSys.Instance.GetWeaponSeriesList();
