@@ -53,7 +53,7 @@ public class Bullet: MonoBehaviour {
 
         Fight.Instance.SetParent(BulletObject, Fight.GameObjectType.Bullets);
 
-        Vector2 BulletDir = (Vector2)Dir; //计算单位向量
+        Vector2 BulletDir = Dir; //计算单位向量
         // 开始矫正方向
         bulletObject.transform.rotation = Quaternion.identity;
 

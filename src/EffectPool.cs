@@ -69,7 +69,7 @@ public class EffectPool
         }
 
         // No free object was found, so the pool grows without a limit.
-        gameObject = GameObject.Instantiate(prefab) as GameObject;
+        gameObject = GameObject.Instantiate(prefab);
         gameObject.transform.position = new Vector3(position.x, position.y, gameObject.transform.position.z);
         gameObjectList.Add(gameObject);
         return gameObject;
@@ -124,7 +124,7 @@ public class EffectPool
         if (!EffectGameObjectPoolList.ContainsKey(prefabId))
         {
             return 0;
-        };
+        }
         return EffectGameObjectPoolList[prefabId].Count;
     }
 }

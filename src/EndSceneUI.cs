@@ -69,7 +69,7 @@ public class EndSceneUI : MonoBehaviour
     {
         // Keeps the view 640 units wide at 100 pixels per unit; on a 720x1280 screen, 640 / 0.5625
         // / 100 ≈ 11.38.
-        Camera.main.orthographicSize = 640f / ((float)Screen.width / (float)Screen.height) / 100f;
+        Camera.main.orthographicSize = 640f / ((float)Screen.width / Screen.height) / 100f;
 
         // Resets time scale and physics step that the fight may have changed.
         Time.timeScale = 1;

@@ -193,7 +193,7 @@ public class Fight : MonoBehaviour {
         // Orthographic size is half the view height, so dividing 6.4 by the aspect ratio fixes the
         // half-width at 6.4 world units on every screen. At 1920x1080 (aspect 1.778) this gives
         // 3.6; on a wider screen the size shrinks and the width stays the same.
-        OrthographicSize = 6.4f / ((float)Screen.width / (float)Screen.height);
+        OrthographicSize = 6.4f / ((float)Screen.width / Screen.height);
         Camera.main.orthographicSize = OrthographicSize;
     }
 
@@ -574,8 +574,7 @@ public class Fight : MonoBehaviour {
     /// </summary>
     public void SetParent(GameObject obj, GameObjectType objType)
     {
-        GameObjectType type = objType;
-        switch (type)
+        switch (objType)
         {
             case GameObjectType.Effect:
                 Utility.AddChild(EffectParent, obj, true);
@@ -882,7 +881,7 @@ public class Fight : MonoBehaviour {
         int number = fortification.Dir == Def.Direction.Left ? BuildService.Instance.LeftFortificationList.Count : BuildService.Instance.RightFortificationList.Count;
         // Buildings stack upward by how many already stand on that side. With 2 already standing,
         // the new one sits at y = -1.21 + 2*0.72 = 0.23. x is mirrored for the left side.
-        GameObject fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(x, FORTIFICATIONY + number * FORTIFICATIONY_INCR), Quaternion.Euler(Vector2.zero)) as GameObject;
+        GameObject fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(x, FORTIFICATIONY + number * FORTIFICATIONY_INCR), Quaternion.Euler(Vector2.zero));
         AfterCreateFortifications(fortification, fortificationGameobject);
         // The player group rises on the side where the building was added.
         FightService.Instance.Rolegroup.Rise(fortification.Dir);
@@ -893,11 +892,11 @@ public class Fight : MonoBehaviour {
         GameObject fortificationGameobject;
         if (fortification.Dir == Def.Direction.Left)
         {
-            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(-Stone, FORTIFICATIONY), Quaternion.Euler(Vector2.zero)) as GameObject;
+            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(-Stone, FORTIFICATIONY), Quaternion.Euler(Vector2.zero));
         }
         else
         {
-            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(Stone, FORTIFICATIONY), Quaternion.Euler(Vector2.zero)) as GameObject;
+            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(Stone, FORTIFICATIONY), Quaternion.Euler(Vector2.zero));
         }
         if (fortificationGameobject == null)
         {
@@ -914,11 +913,11 @@ public class Fight : MonoBehaviour {
         GameObject fortificationGameobject;
         if (fortification.Dir == Def.Direction.Left)
         {
-            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(-LurKer, FORTIFICATIONY), Quaternion.Euler(Vector2.zero)) as GameObject;
+            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(-LurKer, FORTIFICATIONY), Quaternion.Euler(Vector2.zero));
         }
         else
         {
-            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(LurKer, FORTIFICATIONY), Quaternion.Euler(Vector2.zero)) as GameObject;
+            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(LurKer, FORTIFICATIONY), Quaternion.Euler(Vector2.zero));
         }
         if (fortificationGameobject == null)
         {
@@ -932,11 +931,11 @@ public class Fight : MonoBehaviour {
         GameObject fortificationGameobject;
         if (fortification.Dir == Def.Direction.Left)
         {
-            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(-Seaweed, FORTIFICATIONY), Quaternion.Euler(Vector2.zero)) as GameObject;
+            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(-Seaweed, FORTIFICATIONY), Quaternion.Euler(Vector2.zero));
         }
         else
         {
-            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(Seaweed, FORTIFICATIONY), Quaternion.Euler(Vector2.zero)) as GameObject;
+            fortificationGameobject = Instantiate(Resources.Load<GameObject>("Fortification/" + fortification.FortificationInfo.Icon), new Vector2(Seaweed, FORTIFICATIONY), Quaternion.Euler(Vector2.zero));
         }
         if (fortificationGameobject == null)
         {

@@ -627,9 +627,7 @@ public class FightService
 
         if (skillDefine == null)
             return;
-        GameDef.SkillType type = skillDefine.skillType;
-
-        switch (type)
+        switch (skillDefine.skillType)
         {
             case GameDef.SkillType.FullScreenEnemy:
                 new Task(AttackFullScreen(skillDefine.AttackPower), Task.Type.Local, true);
@@ -675,7 +673,6 @@ public class FightService
         MaxNextFightTimer.Disable();
         AllWavesNum = 0;
         NowWavesNum = 0;
-        NowTrueWavesNum = 0;
         NowTrueWavesNum = 0;
         NowLevel = null;
         LeftEnemys.Clear();

@@ -79,7 +79,7 @@ public class Fortification  {
 
         // Once HP falls below half, a building switches to its damaged model; the swap stays in
         // place because HP is never raised here.
-        if ((FortificationInfo.Type == GameDef.FortificationType.Building) && ((float)NowHP /(float) FortificationInfo.HP < 0.5f)) {
+        if ((FortificationInfo.Type == GameDef.FortificationType.Building) && ((float)NowHP / FortificationInfo.HP < 0.5f)) {
             box_.SetActive(false);
             box_Bad_.SetActive(true);
         }

@@ -59,11 +59,11 @@ public class GameObjectPool
         }
 
         if (!mustStagger)
-            go = Object.Instantiate(prefab, position, rotation) as GameObject;
+            go = Object.Instantiate(prefab, position, rotation);
         else
         {
             // Each new staggered object gets the next z: 0, 1, 2, and so on.
-            go = Object.Instantiate(prefab, new Vector3(position.x, position.y, StaggerIndex_), rotation) as GameObject;
+            go = Object.Instantiate(prefab, new Vector3(position.x, position.y, StaggerIndex_), rotation);
             StaggerIndex_++;
         }
         pool.Add(go);

@@ -283,7 +283,7 @@ public static class GlobalConfig{
 
 	public static CoinDefine GetProtoCoinById(int id){
 		if (!Coins.ContainsKey (id))
-			return null;;
+			return null;
 		return Coins [id];
 	}
 	#endregion

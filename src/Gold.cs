@@ -29,7 +29,7 @@ public class Gold
   {
       StartPosition_ = startPosition;
       // The Task is not kept; it runs the coroutine to completion on its own.
-      Task fly = new Task(FlyFunction(resource), Task.Type.Local, true);
+      new Task(FlyFunction(resource), Task.Type.Local, true);
   }
 
   private IEnumerator FlyFunction(int resource)

@@ -439,11 +439,11 @@ public class PlayerSys
             FortificationDefine fdx = GlobalConfig.GetProtoFortificationById(x);
             FortificationDefine fdy = GlobalConfig.GetProtoFortificationById(y);
 
-            if ((int)fdx.Type > (int)fdy.Type)
+            if (fdx.Type > fdy.Type)
             {
                 return 1;
             }
-            else if ((int)fdx.Type < (int)fdy.Type)
+            else if (fdx.Type < fdy.Type)
             {
                 return -1;
             }

@@ -266,8 +266,7 @@ public class PopupPanel {
         NowLevel_.text = Fors[NowFortificationID_].Level.ToString();
         NeddResource_.text = Fors[NowFortificationID_].SpendResourceNum.ToString();
         IconImage_.sprite = SpriteManager.Instance.GetSprite( Fors[NowFortificationID_].Icon );
-        GameDef.FortificationType type = Fors[nowID].Type;
-        switch ( type ) {
+        switch ( Fors[nowID].Type ) {
             case GameDef.FortificationType.Building:
                 BgImage_.sprite = SpriteManager.Instance.GetSprite( "card_green_di" );
                 break;
@@ -328,8 +327,7 @@ public class PopupPanel {
     //默认动画到展开动画
     private IEnumerator DefaultAnimToTragetAnim( PopupPanelType type ) {
         yield return new WaitForSeconds( PLAY_DEFAULT_ANIM );
-        PopupPanelType a = type;
-        switch ( a ) {
+        switch ( type ) {
             case PopupPanelType.Fortification:
                 PopupPanelAnim_.Play( Def.AnimationName.FORTIFICATION_ANIM );
                 break;

@@ -100,9 +100,9 @@ public class Ready : MonoBehaviour
     {
         
         // Fixes the visible width at 12.8 world units, because width = 2 * size * aspect. For
-        // 1080x1920 the aspect is 0.5625 and the size is 11.38. The float casts avoid integer
+        // 1080x1920 the aspect is 0.5625 and the size is 11.38. The float cast avoids integer
         // division, which would give an aspect of 0 in portrait.
-        Camera.main.orthographicSize = 6.4f / ((float)Screen.width / (float)Screen.height);
+        Camera.main.orthographicSize = 6.4f / ((float)Screen.width / Screen.height);
         if (AudioControl.Instance.IsPlayMusic && AudioControl.Instance.GetNowMusicType() != AudioControl.MusicType.Login)
         {
             AudioControl.Instance.PlayMusic(AudioControl.MusicType.Login,true);

@@ -32,7 +32,7 @@ public class ShopPanel {
     /// </summary>
     public void InitItems() {
         foreach ( int index in Coins.Keys ) {
-            GameObject obj = GameObject.Instantiate( CoinPrefab_ ) as GameObject;
+            GameObject obj = GameObject.Instantiate( CoinPrefab_ );
             Utility.AddChild( CoinParent_.gameObject, obj, false );
             CoinItem item = new CoinItem( Coins[index], obj );
             item.InitCoinItem();

@@ -37,7 +37,7 @@ public class StartSceneUI : MonoBehaviour
     void Start ()
     {
         // Keeps the visible width at 12.8 world units, the same as on the pre-battle screen.
-        Camera.main.orthographicSize = 6.4f / ((float)Screen.width / (float)Screen.height);
+        Camera.main.orthographicSize = 6.4f / ((float)Screen.width / Screen.height);
         // The note particles and phonograph animation mirror the saved music setting when the
         // screen opens.
         if (AudioControl.Instance.IsPlayMusic)

@@ -120,7 +120,7 @@ public class VipPanel
         NextDia_.text = NextCostDia_.ToString();
         // Fill is spent over target; a target of 0 yields infinity or NaN, and spending past the
         // target gives a value above 1.
-        VipSlider_.fillAmount = ((float)HaveCostDia_ / (float)NextCostDia_);
+        VipSlider_.fillAmount = (float)HaveCostDia_ / NextCostDia_;
     }
 
     //关闭折扣展示面板

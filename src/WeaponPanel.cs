@@ -61,7 +61,7 @@ public class WeaponPanel
         InitPage();
         // _SelectPageIndex was set by InitWeaponSeriesInfo, so the page holding the equipped
         // group slides in first.
-        _AllPages[_SelectPageIndex].GetComponent<Animator>().Play(Def.AnimationName.WEAPON_RIGHT_MID);
+        _AllPages[_SelectPageIndex].Play(Def.AnimationName.WEAPON_RIGHT_MID);
 
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.ChangeWeapon)
         {
