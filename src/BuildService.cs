@@ -92,11 +92,11 @@ public class BuildService
             case Def.Direction.Left:
                 // The effect sits where the next wall will go. Each queued wall raises it by 0.72,
                 // so with 2 walls y = -1.21 + 1.44 = 0.23.
-                LeftBuildEffect_ = EffectPool.Instance.GetGameObject(Resources.Load<GameObject>("Effects/build"), new Vector2(-0.6f, -1.21f + LeftFortificationList.Count * 0.72f));
+                LeftBuildEffect_ = EffectPool.Instance.GetGameObject(Resources.Load<GameObject>("Effects/build"), new Vector2(-Fight.FORTIFICATIONX, Fight.FORTIFICATIONY + LeftFortificationList.Count * Fight.FORTIFICATIONY_INCR));
                 Fight.Instance.SetParent(LeftBuildEffect_, Fight.GameObjectType.Effect);
                 break;
             case Def.Direction.Right:
-                RightBuildEffect_ = EffectPool.Instance.GetGameObject(Resources.Load<GameObject>("Effects/build"), new Vector2(0.6f, -1.21f + RightFortificationList.Count * 0.72f));
+                RightBuildEffect_ = EffectPool.Instance.GetGameObject(Resources.Load<GameObject>("Effects/build"), new Vector2(Fight.FORTIFICATIONX, Fight.FORTIFICATIONY + RightFortificationList.Count * Fight.FORTIFICATIONY_INCR));
                 Fight.Instance.SetParent(RightBuildEffect_, Fight.GameObjectType.Effect);
                 break;
         }

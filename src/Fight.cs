@@ -549,7 +549,7 @@ public class Fight : MonoBehaviour {
             case PlayerGroup.Towards.Left:
                 // Zooms to OrthographicSize * 3.2 / 3.6. At 16:9 that is 3.2, and on other aspect
                 // ratios it scales by the same ratio, so the side views keep their framing.
-                Camera.main.orthographicSize = Mathf.Lerp(Camera.main.orthographicSize, OrthographicSize * BesideCameraSize / 3.6f, CameraScaleCoefficient);
+                Camera.main.orthographicSize = Mathf.Lerp(Camera.main.orthographicSize, OrthographicSize * BesideCameraSize / Def.Screen.Size, CameraScaleCoefficient);
                 Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, LeftCamera, CameraMoveCoefficient);
                 break;
             case PlayerGroup.Towards.Both:
@@ -557,7 +557,7 @@ public class Fight : MonoBehaviour {
                 Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, MidCamera, CameraMoveCoefficient);
                 break;
             case PlayerGroup.Towards.Right:
-                Camera.main.orthographicSize = Mathf.Lerp(Camera.main.orthographicSize, OrthographicSize * BesideCameraSize / 3.6f, CameraScaleCoefficient);
+                Camera.main.orthographicSize = Mathf.Lerp(Camera.main.orthographicSize, OrthographicSize * BesideCameraSize / Def.Screen.Size, CameraScaleCoefficient);
                 Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, RightCamera, CameraMoveCoefficient);
                 break;
         }

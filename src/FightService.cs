@@ -251,10 +251,10 @@ public class FightService
 
         for (float i = 0; i < Rolegroup.LeftRole.modelDefine_.DeadAnimationTime; i += 0.01f)
         {
-            if (Time.timeScale - timeScaleStep * 4 >= 0.2f)
+            if (Time.timeScale - timeScaleStep * 4 >= Def.ToEndTimeScale)
                 Time.timeScale -= timeScaleStep * 4;
             else
-                Time.timeScale = 0.2f;
+                Time.timeScale = Def.ToEndTimeScale;
 
             Fight.Instance.DeadMask.alpha += alpha;
             // WaitForSeconds uses scaled time, so each tick takes longer in real time as timeScale
@@ -283,10 +283,10 @@ public class FightService
         Time.fixedDeltaTime = 0.001f;
         for (float i = 0; i < Rolegroup.LeftRole.modelDefine_.DeadAnimationTime; i += 0.01f)
         {
-            if (Time.timeScale - timeScaleStep * 4 >= 0.2f)
+            if (Time.timeScale - timeScaleStep * 4 >= Def.ToEndTimeScale)
                 Time.timeScale -= timeScaleStep * 4;
             else
-                Time.timeScale = 0.2f;
+                Time.timeScale = Def.ToEndTimeScale;
 
             Debugger.Log("timeScale:" + Time.timeScale);
 
@@ -541,7 +541,7 @@ public class FightService
                     {
                         // The same argument rule is used for MoveQuick below, so each speed-up
                         // matches its slow.
-                        if (fortification.FortificationInfo.MoveSpeed <= 0.0001f)
+                        if (fortification.FortificationInfo.MoveSpeed <= Def.FloatZero)
                             enemys[i].MoveSlow(-1f);
                         else
                             enemys[i].MoveSlow(fortification.FortificationInfo.MoveSpeed);
@@ -554,7 +554,7 @@ public class FightService
                     {
                         // An enemy that leaves the area or stops meeting the condition is sped
                         // back up and unmarked.
-                        if (fortification.FortificationInfo.MoveSpeed <= 0.0001f)
+                        if (fortification.FortificationInfo.MoveSpeed <= Def.FloatZero)
                             enemys[i].MoveQuick(-1f);
                         else
                             enemys[i].MoveQuick(fortification.FortificationInfo.MoveSpeed);
@@ -570,7 +570,7 @@ public class FightService
         {
             if (Utility.CompareBinary(enemys[i].FortificationEffectMark, 4))
             {
-                if (fortification.FortificationInfo.MoveSpeed <= 0.0001f)
+                if (fortification.FortificationInfo.MoveSpeed <= Def.FloatZero)
                     enemys[i].MoveQuick(-1f);
                 else
                     enemys[i].MoveQuick(fortification.FortificationInfo.MoveSpeed);

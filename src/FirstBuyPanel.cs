@@ -22,7 +22,7 @@ public class FirstBuyPanel
         CloseByClickSceen_ = trans.Find("Close").gameObject;
         Utility.AddButtonListener(CloseByClickSceen_.transform, OnCloseBtnClick);
         // Reward amount shown on the panel, displayed as "+300".
-        Reword_ = 300;
+        Reword_ = Def.Player.FirstBuyGetCoin;
     }
 
     public void ShowPanel()

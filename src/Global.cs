@@ -162,7 +162,7 @@ public class Global : MonoBehaviour {
     }
 
     public void Update() {
-        if (BottomShowStartTime_ > 0.0001f) {
+        if (BottomShowStartTime_ > Def.FloatZero) {
             ShowDialog();
         }
         QuitListen();
@@ -211,20 +211,20 @@ public class Global : MonoBehaviour {
     }
 
 
-    public void ShowDialog(int id = -1) {
-        if (id != -1) {
+    public void ShowDialog(int id = Def.None) {
+        if (id != Def.None) {
             BottomShowStartTime_ = Time.time;
         }
 
         if ((int)BottomShowStartTime_ != 0) {
-            if (id != -1) {
+            if (id != Def.None) {
                 BottomShowLocalizer_.Apply(id);
             }
             BottomShowText_.gameObject.SetActive(true);
             BottomShowText_.color = Color.Lerp(BottomShowStartColor_, BottomShowEndColor_,
                 (Time.time - BottomShowStartTime_) * DisappearCoefficient);
 
-            if (BottomShowText_.color.a < 0.0001f) {
+            if (BottomShowText_.color.a < Def.FloatZero) {
                 BottomShowStartTime_ = 0;
             }
         }
@@ -320,7 +320,7 @@ public class Global : MonoBehaviour {
                 break;
             case BuyType.WeapanelWeapon:
                 if (PlayerSys.Instance.GetGoldNum() < Price_) {
-                    ShowDialog(16);
+                    ShowDialog(NO_COIN_ID);
                 } else {
                     PlayerSys.Instance.UnLockWeapon(NowID_);
                     PlayerSys.Instance.SetNowWeaponGroupId(NowID_);
@@ -372,7 +372,7 @@ public class Global : MonoBehaviour {
         Energy.SetActive(active);
         if (active)
         {
-            if (PlayerSys.Instance.GetEnergy() >= 99 || PlayerSys.Instance.GetAllChargeCoinNum() > 0)
+            if (PlayerSys.Instance.GetEnergy() >= Def.Player.MaxEnergyNum || PlayerSys.Instance.GetAllChargeCoinNum() > 0)
             {
                 BuyEnergy.SetActive(false);
             }
@@ -399,7 +399,7 @@ public class Global : MonoBehaviour {
             if (PlayerSys.Instance.GetEnergy() <= 94) {
                 PlayerSys.Instance.AddEnery();
                 PlayerSys.Instance.ChangeGold(-50);
-                TDGAItem.OnPurchase("购买体力", 5, 10);
+                TDGAItem.OnPurchase("购买体力", Def.Player.DefaultAndEachBuyEnergyNum, ENERGY_PRICE_);
                 RemainTimes_.text = PlayerSys.Instance.GetEnergy().ToString();
                 ShowAllmoney();
             } else {
@@ -407,14 +407,14 @@ public class Global : MonoBehaviour {
                 CannotBuy_.Play(Def.AnimationName.ENERGYSHOW);
             }
 
-            if (PlayerSys.Instance.GetEnergy() >= 99)
+            if (PlayerSys.Instance.GetEnergy() >= Def.Player.MaxEnergyNum)
             {
                 BuyEnergy.SetActive(false);
             }
         } else {
             BuyPanel_.SetActive(false);
             ShowAllmoney();
-            ShowDialog(16);
+            ShowDialog(NO_COIN_ID);
             GoToShop();
         }
     }
@@ -423,7 +423,7 @@ public class Global : MonoBehaviour {
         RecoverTimes_.gameObject.SetActive(true);
         RemainTimes_.gameObject.SetActive(true);
         StringBuilder str = new StringBuilder();
-        while (PlayerSys.Instance.GetRecoverEnergy().TotalMinutes < 20) {
+        while (PlayerSys.Instance.GetRecoverEnergy().TotalMinutes < Def.Player.EnergyRecover) {
             RemainTimes_.text = (PlayerSys.Instance.GetEnergy()).ToString();
             System.TimeSpan time = PlayerSys.Instance.GetRecoverEnergy();
             str.Remove(0, str.Length);

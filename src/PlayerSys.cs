@@ -54,7 +54,7 @@ public class PlayerSys
 
             // New players start at the energy cap of 5, so GetRecoverEnergy returns MaxValue until
             // energy is spent.
-            Archive.NowPhysical = 5;
+            Archive.NowPhysical = Def.Player.DefaultAndEachBuyEnergyNum;
 
             Archive.NowRoleGroupId = 1;
             Archive.NowWeaponGroupId = 1;
@@ -141,7 +141,7 @@ public class PlayerSys
             TimeSpan timesub = new TimeSpan(System.DateTime.Now.Ticks - Archive.TimeTick);
             // The cast to int happens before the division, so this counts only whole 20-minute
             // steps.
-            int times = (int)timesub.TotalMinutes / 20;
+            int times = (int)timesub.TotalMinutes / Def.Player.EnergyRecover;
             if (times >= 1)
             {
                 if (Archive.NowPhysical + times >= 5)
@@ -154,11 +154,11 @@ public class PlayerSys
                     Archive.NowPhysical = Archive.NowPhysical + times;
                     // In C# the remainder takes the dividend's sign, so (-47) % 20 is -7. This
                     // keeps the minutes already elapsed toward the next point.
-                    Archive.TimeTick = System.DateTime.Now.AddMinutes((-timesub.TotalMinutes) % 20).Ticks;
+                    Archive.TimeTick = System.DateTime.Now.AddMinutes((-timesub.TotalMinutes) % Def.Player.EnergyRecover).Ticks;
                 }
             }
             DateTime timeOld = new DateTime(Archive.TimeTick);
-            return timeOld.AddMinutes(20) - System.DateTime.Now;
+            return timeOld.AddMinutes(Def.Player.EnergyRecover) - System.DateTime.Now;
         }
     }
 
@@ -188,7 +188,7 @@ public class PlayerSys
     {
         // There is no cap here, so energy can exceed 5. GetRecoverEnergy then reports MaxValue
         // until it drops below 5 again.
-        Archive.NowPhysical+=5 ;
+        Archive.NowPhysical+=Def.Player.DefaultAndEachBuyEnergyNum ;
 
         ArchiveManager.Instance.SaveArchive();
     }

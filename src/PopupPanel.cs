@@ -397,7 +397,7 @@ public class PopupPanel {
 
     private IEnumerator ShowInfo( GameObject info ) {
         info.gameObject.SetActive( true );
-        yield return new WaitForSeconds( 1f );
+        yield return new WaitForSeconds( Def.ShowInfoTimes );
         info.gameObject.SetActive( false );
     }
 
@@ -475,7 +475,7 @@ public class PopupPanel {
         AllCoin_ = PlayerSys.Instance.GetGoldNum();
         // The cap counts owned plus selected units: with 97 owned and 2 selected, 97 + 2 + 1 = 100
         // > 99, so the add is refused.
-        if ( AllItemNum_ + HaveBuyNum_ + 1 <= 99 ) {
+        if ( AllItemNum_ + HaveBuyNum_ + 1 <= Def.Player.MaxItemNum ) {
             // Gold is re-read on each press so the check uses the current balance; the next unit
             // needs the current total plus one more price.
             if ( AllCoin_ >= AllNeedMoney_ + Price_ ) {
@@ -513,7 +513,7 @@ public class PopupPanel {
     private void BuyItems() {
         // Checked again at confirm time because the owned count was read when the dialog opened,
         // not on each press.
-        if ( AllItemNum_ + HaveBuyNum_ > 99 ) {
+        if ( AllItemNum_ + HaveBuyNum_ > Def.Player.MaxItemNum ) {
             CannotBuyInfo_.SetActive( true );
             CannotBuyInfo_.GetComponent<Animator>().Play( Def.AnimationName.ENERGYSHOW );
         } else {

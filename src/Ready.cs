@@ -386,7 +386,7 @@ public class Ready : MonoBehaviour
                 GameDef.FortificationDefine upgradeFortificationDef = GlobalConfig.GetProtoFortificationByTypeAndLevel(kvp.Key, level + 1);
                 // The level test comes first, so the next-level definition is not read at level 5
                 // or above. ReturnCanUpgradeFortification treats that definition as possibly null.
-                if (FortificationDef_[nowLevelFortificationId].Level >= 5 || PlayerSys.Instance.GetMaxLevel() < upgradeFortificationDef.UpGradeLevel)
+                if (FortificationDef_[nowLevelFortificationId].Level >= Def.Player.FortificationMaxLevel || PlayerSys.Instance.GetMaxLevel() < upgradeFortificationDef.UpGradeLevel)
                 {
                     kvp.Value.transform.Find("Upgrade").gameObject.SetActive(false);
                 }
@@ -415,7 +415,7 @@ public class Ready : MonoBehaviour
                 return FortificationDef_[packageFortifycaion[i]].ID;
             }
         }
-        return -1;
+        return Def.None;
     }
     private void UpdateFortificationShow(GameDef.FortificationType type, int id)
     {

@@ -29,7 +29,7 @@ public class Weapon {
         // The bonus is skipped when there is no VIP row or its multiplier is near zero, which also
         // avoids dividing by zero; a multiplier of 1.5 turns 100 power into 150 and a 1.2 s
         // interval into 0.8 s.
-        if(vipDefine != null && vipDefine.PropertyAdd >= 0.0001f) {
+        if(vipDefine != null && vipDefine.PropertyAdd >= Def.FloatZero) {
             VipAttackPower = (int)(WeaponInfo.AttackPower * vipDefine.PropertyAdd);
             VipAttackFrequency = WeaponInfo.AttackFrequency / vipDefine.PropertyAdd;
         }

@@ -78,14 +78,14 @@ public class WeaponItem
         _IntroduceLocalizer_.Apply(_WeaponGroups[_WeaponGroupID].Introduce);
 
 //第一批武器默认是打开的，所以这里强制设置一下。
-        if (_WeaponGroupID == 1)
+        if (_WeaponGroupID == WEAPON_ONE)
         {
-            if (PlayerSys.Instance.GetWeaponLockStatus(1) == false)
+            if (PlayerSys.Instance.GetWeaponLockStatus(WEAPON_ONE) == false)
             {
                
                 _Price.transform.parent.gameObject.SetActive(false);
                 _EuipLocalizer.gameObject.SetActive(true);
-                PlayerSys.Instance.UnLockWeapon(1);
+                PlayerSys.Instance.UnLockWeapon(WEAPON_ONE);
             }
         }
         UpdateEquipInfo();
