@@ -216,7 +216,7 @@ public class Enemy : IFighter
         // hidden and the step is finished.
         if (this.EnemyInfo.EnemyType == GameDef.EnemyType.AirForce
             && GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.PriorityAttack
-            && GuideSys.Instance.Step == 0)
+            && GuideSys.Instance.Step == (int)GuideSys.PriorityAttack.ChangeRoleToward)
         {
             if (this.Dir == Def.Direction.Left)
             {
@@ -249,7 +249,7 @@ public class Enemy : IFighter
         // the enemy. The offset is scaled by 100, and the hand is raised by AirEnemyExcursion.
         if (this.EnemyInfo.EnemyType == GameDef.EnemyType.AirForce
             && GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.PriorityAttack
-            && GuideSys.Instance.Step == 1)
+            && GuideSys.Instance.Step == (int)GuideSys.PriorityAttack.PointEnemy)
         {
             Vector3 unitScreenPosition = this.EnemyGameobject.transform.position;
             //判断在屏幕中间 则出现手指和文字
@@ -561,7 +561,7 @@ public class Enemy : IFighter
         GameObjectPool.Instance.ReleaseGameObject(HpGameObject_);
 
         // Killing the guided air enemy during step 1 hides the hand and text and ends the guide.
-        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.PriorityAttack && GuideSys.Instance.Step == 1)
+        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.PriorityAttack && GuideSys.Instance.Step == (int)GuideSys.PriorityAttack.PointEnemy)
         {
             Global.Instance.HintGuideHand();
             Global.Instance.HintGuideText(false);

@@ -122,7 +122,7 @@ public class EnemyStateMachine : StateMachine<Enemy>
         // Marking any flyer completes step 1 of the priority-attack tutorial, and the guide ends
         // there.
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.PriorityAttack
-    && GuideSys.Instance.Step == 1)
+    && GuideSys.Instance.Step == (int)GuideSys.PriorityAttack.PointEnemy)
         {
             Global.Instance.HintGuideHand();
             Global.Instance.HintGuideText(false);

@@ -326,7 +326,7 @@ public class Fight : MonoBehaviour {
         #region 关于新手引导与战斗功能
         if (FightService.Instance.FightStatus == FightService.Status.Fight)
         {
-            if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == 0)
+            if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.SkipPackage)
             {
                 CameraControl(PlayerGroup.Towards.Both);
                 // Lerp only approaches its target and never quite reaches it, so each guide step
@@ -336,7 +336,7 @@ public class Fight : MonoBehaviour {
                     GuideSys.Instance.FinishOneStep();
                 }
             }
-            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == 1)
+            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.CameraToLeft)
             {
                 // The game is paused for the left and right camera guide steps and resumed at step
                 // 3. The camera keeps moving because it lerps by a fixed factor per frame, not by
@@ -348,7 +348,7 @@ public class Fight : MonoBehaviour {
                     GuideSys.Instance.FinishOneStep();
                 }
             }
-            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == 2)
+            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.CameraToRight)
             {
                 CameraControl(PlayerGroup.Towards.Right);
                 if (Vector3.Distance(Camera.main.transform.position, RightCamera) <= 0.05f)
@@ -357,7 +357,7 @@ public class Fight : MonoBehaviour {
                 }
 
             }
-            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == 3)
+            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.CameraToMid)
             {
                 CameraControl(PlayerGroup.Towards.Both);
                 if (Vector3.Distance(Camera.main.transform.position, MidCamera) <= 0.05f)
@@ -369,7 +369,7 @@ public class Fight : MonoBehaviour {
                 Global.Instance.UnPauseGame();
 
             }
-            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == 4)
+            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.ShowBag)
             {
                 LeftPackage_.SetActive(true);
                 RightPackage_.SetActive(true);
@@ -378,7 +378,7 @@ public class Fight : MonoBehaviour {
                 Global.Instance.ShowGuideText(3, Global.TextDir.MidTop, true);
                 GuideSys.Instance.FinishOneStep();
             }
-            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == 7)
+            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.ShowDialog)
             {
                 Global.Instance.ShowGuideText(19, Global.TextDir.MidTop, true);
                 GuideSys.Instance.FinishOneStep();
@@ -488,13 +488,13 @@ public class Fight : MonoBehaviour {
                 }
                 if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Fury)
                 {
-                    if (GuideSys.Instance.Step == 1)
+                    if (GuideSys.Instance.Step == (int)GuideSys.Fury.CloseDialog)
                     {
                         Global.Instance.HintGuideText(true);
                         GuideSys.Instance.FinishOneStep();
                         Invoke("GuideSpecialFunction", 3f);
                     }
-                    else if (GuideSys.Instance.Step == 6)
+                    else if (GuideSys.Instance.Step == (int)GuideSys.Fury.ClickAnyWhere)
                     {
                         Global.Instance.HintGuideText();
                         Global.Instance.HintGuideHand();
@@ -502,14 +502,14 @@ public class Fight : MonoBehaviour {
                     }
                     // Before Fury guide step 3, taps only advance the guide and do not turn the
                     // player.
-                    if (GuideSys.Instance.Step < 3)
+                    if (GuideSys.Instance.Step < (int)GuideSys.Fury.PointLeft)
                     {
                         return;
                     }
                 }
                 else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Seaweed)
                 {
-                    if (GuideSys.Instance.Step == 1)
+                    if (GuideSys.Instance.Step == (int)GuideSys.Seaweed.ShowDialog)
                     {
                         Global.Instance.HintGuideText(true);
                         Global.Instance.ShowGuideText(25, Global.TextDir.MidTop, false);
@@ -529,7 +529,7 @@ public class Fight : MonoBehaviour {
                     FightService.Instance.Rolegroup.ChangeToLastState();
                     if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Fury)
                     {
-                        if (GuideSys.Instance.Step == 3)
+                        if (GuideSys.Instance.Step == (int)GuideSys.Fury.PointLeft)
                         {
                             Global.Instance.HintGuideText();
                             Global.Instance.HintGuideHand();
@@ -639,13 +639,13 @@ public class Fight : MonoBehaviour {
         // hint and advances the guide.
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Fury)
         {
-            if (GuideSys.Instance.Step == 4)
+            if (GuideSys.Instance.Step == (int)GuideSys.Fury.ShowFury)
             {
                 Global.Instance.HintGuideHand();
                 Global.Instance.HintGuideText();
                 GuideSys.Instance.FinishOneStep();
             }
-            else if (GuideSys.Instance.Step < 4)
+            else if (GuideSys.Instance.Step < (int)GuideSys.Fury.ShowFury)
             {
                 return;
             }
@@ -786,16 +786,16 @@ public class Fight : MonoBehaviour {
         }
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Fury)
         {
-            if (GuideSys.Instance.Step == 0)
+            if (GuideSys.Instance.Step == (int)GuideSys.Fury.WaitLeftEnemy)
             {
                 Global.Instance.ShowGuideText(20, Global.TextDir.RightTop, true);
                 GuideSys.Instance.FinishOneStep();
             }
-            else if (FightService.Instance.NowWavesNum == 2 && GuideSys.Instance.Step == 4)
+            else if (FightService.Instance.NowWavesNum == 2 && GuideSys.Instance.Step == (int)GuideSys.Fury.ShowFury)
             {
                 Invoke("GuideSpecialFunction", 3f);
             }
-            else if (FightService.Instance.NowWavesNum == 3 && GuideSys.Instance.Step == 5)
+            else if (FightService.Instance.NowWavesNum == 3 && GuideSys.Instance.Step == (int)GuideSys.Fury.WaitForthEnemyWave)
             {
                 Global.Instance.ShowGuideText(21, Global.TextDir.MidTop, false);
                 Global.Instance.ShowGuideHand(new Vector3(3 * Screen.width / 4.0f, Screen.height / 2.0f, 0), true, false);
@@ -804,13 +804,13 @@ public class Fight : MonoBehaviour {
         }
         else if(GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Stone)
         {
-            if(FightService.Instance.NowWavesNum == 1 && GuideSys.Instance.Step == 0)
+            if(FightService.Instance.NowWavesNum == 1 && GuideSys.Instance.Step == (int)GuideSys.Stone.WaitRightEnemy)
             {
                 Global.Instance.ShowGuideText(23, Global.TextDir.MidTop, false);
                 Global.Instance.ShowGuideHand(RightPackages[GameDef.FortificationType.Stone].FortificationGameobject.transform.position,true);
                 GuideSys.Instance.FinishOneStep();
             }
-            else if (FightService.Instance.NowWavesNum == 3 && GuideSys.Instance.Step == 2)
+            else if (FightService.Instance.NowWavesNum == 3 && GuideSys.Instance.Step == (int)GuideSys.Stone.WaitLeftEnemy)
             {
                 Global.Instance.ShowGuideText(23, Global.TextDir.MidTop, false);
                 Global.Instance.ShowGuideHand(LeftPackages[GameDef.FortificationType.Stone].FortificationGameobject.transform.position, true);
@@ -818,7 +818,7 @@ public class Fight : MonoBehaviour {
             }
         }else if(GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Seaweed)
         {
-            if(FightService.Instance.NowWavesNum ==1 && GuideSys.Instance.Step ==0)
+            if(FightService.Instance.NowWavesNum ==1 && GuideSys.Instance.Step ==(int)GuideSys.Seaweed.WaitLeftEnemy)
             {
                 Global.Instance.ShowGuideText(24, Global.TextDir.MidTop, true);
                 GuideSys.Instance.FinishOneStep();
@@ -826,7 +826,7 @@ public class Fight : MonoBehaviour {
         }
         else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Poison)
         {
-            if (FightService.Instance.NowWavesNum == 3 && GuideSys.Instance.Step == 0)
+            if (FightService.Instance.NowWavesNum == 3 && GuideSys.Instance.Step == (int)GuideSys.Poison.WaitRightEnemy)
             {
                 Global.Instance.ShowGuideText(26, Global.TextDir.MidTop,false);
                 Global.Instance.ShowGuideHand(RightPackages[GameDef.FortificationType.Peg].FortificationGameobject.transform.position, false);
@@ -1066,11 +1066,11 @@ public class Fight : MonoBehaviour {
     /// </summary>
     void GuideSpecialFunction()
     {
-        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == 3)
+        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.CameraToMid)
         {
             GuideSys.Instance.FinishOneStep();
         }
-        else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Fury && GuideSys.Instance.Step == 2)
+        else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Fury && GuideSys.Instance.Step == (int)GuideSys.Fury.WaitEnemyInRightRoleRange)
         {
             Global.Instance.ShowGuideText(22, Global.TextDir.MidTop,false);
             Global.Instance.ShowGuideHand(new Vector3(Screen.width / 4.0f, Screen.height / 2.0f, 0), true);
@@ -1084,7 +1084,7 @@ public class Fight : MonoBehaviour {
         }
         else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Poison)
         {
-            if (GuideSys.Instance.Step == 1)
+            if (GuideSys.Instance.Step == (int)GuideSys.Poison.ClickSeaweed)
             {
                 Global.Instance.HintGuideText();
                 Global.Instance.HintGuideHand();
@@ -1093,7 +1093,7 @@ public class Fight : MonoBehaviour {
         }
         else if(GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.UseItem)
         {
-            if(GuideSys.Instance.Step ==1)
+            if(GuideSys.Instance.Step ==(int)GuideSys.UseItem.ClickBomb)
             {
                 Global.Instance.HintGuideHand();
                 GuideSys.Instance.EndGuide();

@@ -221,17 +221,16 @@ public class FightService
     public void Win()
     {
         //引导
-        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == 9)
+        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.FinishLevel)
             GuideSys.Instance.EndGuide();
-        // These step numbers equal each guide's FinishLevel value (MoveAndBuild 9, Fury 7, Stone
-        // 4, Seaweed 3, Poison 2). A guide at its last step is completed when the fight is won.
-        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Fury && GuideSys.Instance.Step == 7)
+        // A guide at its last step is completed when the fight is won.
+        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Fury && GuideSys.Instance.Step == (int)GuideSys.Fury.FinishLevel)
             GuideSys.Instance.EndGuide();
-        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Stone && GuideSys.Instance.Step == 4)
+        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Stone && GuideSys.Instance.Step == (int)GuideSys.Stone.FinishLevel)
             GuideSys.Instance.EndGuide();
-        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Seaweed && GuideSys.Instance.Step == 3)
+        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Seaweed && GuideSys.Instance.Step == (int)GuideSys.Seaweed.FinishLevel)
             GuideSys.Instance.EndGuide();
-        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Poison && GuideSys.Instance.Step == 2)
+        if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Poison && GuideSys.Instance.Step == (int)GuideSys.Poison.FinishLevel)
             GuideSys.Instance.EndGuide();
 
         LastFightIsVictory = true;

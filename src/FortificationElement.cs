@@ -81,17 +81,17 @@ public class FortificationElement
         // later steps build normally.
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild)
         {
-            if (GuideSys.Instance.Step == 5)
+            if (GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.BuildOne)
             {
                 Global.Instance.HintGuideText(true);
                 GuideSys.Instance.FinishOneStep();
             }
-            else if (GuideSys.Instance.Step == 8)
+            else if (GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.BuildTwo)
             {
                 Global.Instance.HintGuideText(true);
                 GuideSys.Instance.FinishOneStep();
             }
-            else if (GuideSys.Instance.Step < 8)
+            else if (GuideSys.Instance.Step < (int)GuideSys.MoveAndBuild.BuildTwo)
             {
                 return;
             }
@@ -103,7 +103,7 @@ public class FortificationElement
         {
             if(Direction == Def.Direction.Right)
             {
-                if(GuideSys.Instance.Step == 1)
+                if(GuideSys.Instance.Step == (int)GuideSys.Stone.ClickRightStone)
                 {
                     if(this.Fortification.Type == GameDef.FortificationType.Stone)
                     {
@@ -116,14 +116,14 @@ public class FortificationElement
                         return;
                     }
                 }
-                else if (GuideSys.Instance.Step < 1)
+                else if (GuideSys.Instance.Step < (int)GuideSys.Stone.ClickRightStone)
                 {
                     return;
                 }
             }
             else if(Direction == Def.Direction.Left)
             {
-                if (GuideSys.Instance.Step == 3)
+                if (GuideSys.Instance.Step == (int)GuideSys.Stone.ClickLeftStone)
                 {
                     if (this.Fortification.Type == GameDef.FortificationType.Stone)
                     {
@@ -136,7 +136,7 @@ public class FortificationElement
                         return;
                     }
                 }
-                else if (GuideSys.Instance.Step < 3)
+                else if (GuideSys.Instance.Step < (int)GuideSys.Stone.ClickLeftStone)
                 {
                     return;
                 }
@@ -152,13 +152,13 @@ public class FortificationElement
                 // Seaweed guide: a seaweed tap at step 2 advances it; before step 2 it is blocked.
                 if(GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Seaweed && this.Fortification.Type == GameDef.FortificationType.Seaweed)
                 {
-                    if(GuideSys.Instance.Step == 2)
+                    if(GuideSys.Instance.Step == (int)GuideSys.Seaweed.ClickSeaweed)
                     {
                         Global.Instance.HintGuideText(false);
                         Global.Instance.HintGuideHand();
                         GuideSys.Instance.FinishOneStep();
                     }
-                    else if (GuideSys.Instance.Step < 2)
+                    else if (GuideSys.Instance.Step < (int)GuideSys.Seaweed.ClickSeaweed)
                     {
                         return;
                     }

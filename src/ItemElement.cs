@@ -75,7 +75,7 @@ public class ItemElement
         {
             if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.FortificationDetails)
                 return;
-            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.BuyItem && GuideSys.Instance.Step == 1)
+            else if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.BuyItem && GuideSys.Instance.Step == (int)GuideSys.BuyItem.Click)
             {
                 Global.Instance.HintGuideHand();
                 Global.Instance.HintGuideText(false);

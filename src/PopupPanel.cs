@@ -192,7 +192,7 @@ public class PopupPanel {
         // During the BuyItem tutorial's second step the hand points at confirm and the price is
         // zero, so the guided purchase costs nothing; the step counter advances here, so the
         // purchase step is three.
-        if ( GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.BuyItem && GuideSys.Instance.Step == 2 ) {
+        if ( GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.BuyItem && GuideSys.Instance.Step == (int)GuideSys.BuyItem.ShowClickBuy ) {
             Global.Instance.ShowGuideHand( Sure_.transform.position, true, false );
             GuideSys.Instance.FinishOneStep();
             Price_ = 0;
@@ -317,7 +317,7 @@ public class PopupPanel {
             Pass_.color = CanUpgradeColor;
         }
         //引导二步部分
-        if ( GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.FortificationDetails && GuideSys.Instance.Step == 2 ) {
+        if ( GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.FortificationDetails && GuideSys.Instance.Step == (int)GuideSys.FortificationDetails.ShowText ) {
             Global.Instance.ShowGuideHand( UpgradeBtn_.transform.position, true, false );
             Global.Instance.ShowGuideText( 7, Global.TextDir.RightTop );
             GuideSys.Instance.FinishOneStep();
@@ -371,7 +371,7 @@ public class PopupPanel {
     //要塞按钮
     private void OnUpgradeBtnClick() {
         // The tutorial ends on any click at step three, even when the upgrade is then refused.
-        if ( GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.FortificationDetails && GuideSys.Instance.Step == 3 ) {
+        if ( GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.FortificationDetails && GuideSys.Instance.Step == (int)GuideSys.FortificationDetails.ClickOk ) {
             Global.Instance.HintGuideHand();
             Global.Instance.HintGuideText( false );
             GuideSys.Instance.EndGuide();
@@ -441,7 +441,7 @@ public class PopupPanel {
             return;
         }
         //引导中禁止点击关闭此界面
-        if(GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.FortificationDetails && GuideSys.Instance.Step == 3) {
+        if(GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.FortificationDetails && GuideSys.Instance.Step == (int)GuideSys.FortificationDetails.ClickOk) {
             return;
         }
 
@@ -525,7 +525,7 @@ public class PopupPanel {
 
             } else {
                 //引导三步部分
-                if ( GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.BuyItem && GuideSys.Instance.Step == 3 ) {
+                if ( GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.BuyItem && GuideSys.Instance.Step == (int)GuideSys.BuyItem.ClickBuy ) {
                     Global.Instance.HintGuideHand();
                     GuideSys.Instance.EndGuide();
                 } else {

@@ -65,7 +65,7 @@ public class WeaponPanel
 
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.ChangeWeapon)
         {
-            if (GuideSys.Instance.Step == 2)
+            if (GuideSys.Instance.Step == (int)GuideSys.ChangeWeapon.PointRightWeapon)
             {
                 Global.Instance.ShowGuideHand(_NextBtn.transform.position, false, false);
                 GuideSys.Instance.FinishOneStep();
@@ -143,7 +143,7 @@ public class WeaponPanel
         // Paging at step 3 of the weapon-change tutorial completes it.
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.ChangeWeapon)
         {
-            if (GuideSys.Instance.Step == 3)
+            if (GuideSys.Instance.Step == (int)GuideSys.ChangeWeapon.CloseWeapon)
             {
                 Global.Instance.HintGuideHand();
                 GuideSys.Instance.EndGuide();
@@ -170,7 +170,7 @@ public class WeaponPanel
 
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.ChangeWeapon)
         {
-            if (GuideSys.Instance.Step == 3)
+            if (GuideSys.Instance.Step == (int)GuideSys.ChangeWeapon.CloseWeapon)
             {
                 Global.Instance.HintGuideHand();
                 GuideSys.Instance.EndGuide();
@@ -185,7 +185,7 @@ public class WeaponPanel
     {
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.ChangeWeapon)
         {
-            if (GuideSys.Instance.Step == 3)
+            if (GuideSys.Instance.Step == (int)GuideSys.ChangeWeapon.CloseWeapon)
                 return;
         }
         _WeaponPanel.SetActive(false);
