@@ -13,8 +13,8 @@ public class Debugger
     }
 
     /// <summary>
-    /// Every method here writes only when this returns true. With the body shown, none of them
-    /// produce output.
+    /// Every method here writes only when this returns true. As it always returns false, none of
+    /// them produce output.
     /// </summary>
     static bool LogControl()
     {

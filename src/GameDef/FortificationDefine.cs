@@ -283,7 +283,7 @@ namespace GameDef
     private string _Name = string.Empty;
     /// <summary>
     /// Name uses tag 3 while UnLockLevelNum below uses tag 2. The tag numbers, not the declaration
-    /// order, decide the wire layout, so neither may be swapped to "tidy" the order.
+    /// order, decide the wire layout.
     /// </summary>
     [ProtoMember(3, IsRequired = false, Name=@"Name", DataFormat = DataFormat.Default)]
     [System.ComponentModel.DefaultValueAttribute("")]
@@ -293,10 +293,6 @@ namespace GameDef
       set { _Name = value; }
     }
     private int _UnLockLevelNum;
-    /// <summary>
-    /// Tag 2 is declared after tag 3. This is intentional for the wire format and must be left as
-    /// it is.
-    /// </summary>
     [ProtoMember(2, IsRequired = false, Name=@"UnLockLevelNum", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(default(int))]
     public int UnLockLevelNum

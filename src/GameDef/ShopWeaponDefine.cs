@@ -79,8 +79,8 @@ namespace GameDef
     // 位置表示
     private string _LeftIcon = "";
     /// <summary>
-    /// LeftIcon and RightIcon both carry the same original comment but are separate fields, 7 and
-    /// 8; swapping their numbers swaps the images on load.
+    /// LeftIcon and RightIcon are separate fields, 7 and 8; swapping their numbers swaps the images
+    /// on load.
     /// </summary>
     [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"LeftIcon", DataFormat = global::ProtoBuf.DataFormat.Default)]
     [global::System.ComponentModel.DefaultValueAttribute("")]

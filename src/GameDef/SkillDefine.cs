@@ -115,7 +115,7 @@ namespace GameDef
     // 技能建造速度倍速
     private float _BuildSpeed = default(float);
     /// <summary>
-    /// The original comment calls this a speed multiplier; an absent value reads as 0, not 1.
+    /// A speed multiplier; an absent value reads as 0, not 1.
     /// </summary>
     [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"BuildSpeed", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
     [global::System.ComponentModel.DefaultValueAttribute(default(float))]

@@ -67,8 +67,7 @@ namespace GameDef
     // Vip等级需要充值的金额钻石
     private int _AllRechargeCoinNum = default(int);
     /// <summary>
-    /// The original comment marks this as the total recharge needed for the level; nothing here
-    /// enforces that it rises with Level.
+    /// The total recharge needed for the level; nothing here enforces that it rises with Level.
     /// </summary>
     [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"AllRechargeCoinNum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValueAttribute(default(int))]

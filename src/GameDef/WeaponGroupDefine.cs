@@ -18,7 +18,7 @@ namespace GameDef
     }
 
     /// <summary>
-    /// Name has no original comment; it is a string, while NameId below holds a separate int id.
+    /// Name is a string, while NameId below holds a separate int id.
     /// </summary>
     private string _Name = "";
     [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"Name", DataFormat = global::ProtoBuf.DataFormat.Default)]
@@ -86,7 +86,7 @@ namespace GameDef
       set { _NameId = value; }
     }
     /// <summary>
-    /// Power is field 8 and has no original comment; it reads as 0 when absent.
+    /// Power is field 8; it reads as 0 when absent.
     /// </summary>
     private int _Power = default(int);
     [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"Power", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

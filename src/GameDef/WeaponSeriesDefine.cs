@@ -53,7 +53,7 @@ namespace GameDef
     // 解锁关卡
     private int _UnLockLevel = default(int);
     /// <summary>
-    /// The original comment calls this the unlock stage; 0 when absent.
+    /// The unlock stage; 0 when absent.
     /// </summary>
     [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"UnLockLevel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValueAttribute(default(int))]
