@@ -221,9 +221,9 @@ public class FightService
     public void Win()
     {
         //引导
+        // A guide at its last step is completed when the fight is won.
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.MoveAndBuild && GuideSys.Instance.Step == (int)GuideSys.MoveAndBuild.FinishLevel)
             GuideSys.Instance.EndGuide();
-        // A guide at its last step is completed when the fight is won.
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Fury && GuideSys.Instance.Step == (int)GuideSys.Fury.FinishLevel)
             GuideSys.Instance.EndGuide();
         if (GuideSys.Instance.GuideTypeInst == GuideSys.GuideType.Stone && GuideSys.Instance.Step == (int)GuideSys.Stone.FinishLevel)
